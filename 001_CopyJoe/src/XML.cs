@@ -1,0 +1,471 @@
+using System;
+using System.Xml;
+using System.Windows.Forms;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Collections.Generic;
+
+namespace CopyJoe
+{
+    class XML
+    {
+        #region Переменные
+
+        public string error = "";
+
+		#region ResultCode
+		public enum enumResultCode
+		{
+			Success = 0,
+			Warning = 1,
+			Error = 2
+		}
+		private enumResultCode _ResultCode;
+		public enumResultCode ResultCode
+		{
+			get { return _ResultCode; }
+			set
+			{
+				//Если в enumResultCode нет резуьтата _ResultCode то будет Error
+				if (!Enum.IsDefined(typeof(enumResultCode), value))
+				{ _ResultCode = enumResultCode.Error; }
+				else
+				{ _ResultCode = value; }
+			}
+		}
+		#endregion ResultCode
+        #endregion Переменные
+
+        /// <summary>
+        /// Возвращает полный путь к .XML
+        /// или если каталог для файла не найден он его создаст, 
+        /// и также вернёт полный путь
+        /// </summary>
+        /// <param name="path">Путь используюмый по умолчанию (File.Exists(path))");</param>
+        /// <returns></returns>
+        private string pathToXML(string path)
+        {
+            // Returns the XML path and ensures its folder exists. An existing file keeps only its
+            // folder; the name is always forced to CopyJoe.xml. On failure returns "" with
+            // ResultCode Error and the message in error.
+            ResultCode = enumResultCode.Success;
+            //Путь к XML- ю
+            string d = "";
+            string FileName = "";
+            string Directoryname = "";
+
+            if (!string.IsNullOrEmpty(path) && File.Exists(path))
+            {
+                // FileName is read but not used when building the result.
+                FileName = Path.GetFileNameWithoutExtension(path);
+                Directoryname = Path.GetDirectoryName(path);
+
+            }
+            else
+            {
+                //1. Определение полного пути к XML- ю
+                string s = Assembly.GetExecutingAssembly().Location.ToString();
+                // Takes the first three characters of the program location as the drive root, for
+                // example "C:\" from "C:\Tools\CopyJoe.exe", giving "C:\ProgramData\CopyJoe".
+                d = s.Substring(0, 3);
+                Directoryname = d + "ProgramData\\CopyJoe";
+            }
+
+            #region Создание каталога XML в случае его отсутствия
+            //а) Создание папки в которой храниться XML- файл 
+            if (!Directory.Exists(Directoryname))
+            {
+                try
+                {
+                    DirectoryInfo dirInfoCat = Directory.CreateDirectory(Directoryname);
+                }
+                catch
+                {
+                    error = Properties.Resources.mesDeniedAccess + " " + Directoryname;
+                    ResultCode = enumResultCode.Error;
+                    return "";
+                }
+
+            }
+            #endregion Создание каталога XML в случае его отсутствия
+
+            path = Directoryname + "\\CopyJoe.xml";
+
+            return path;
+        }
+
+
+        /// <summary>
+        /// Создаёт файл XML и записывает в XML-содержимое dtJobs
+        /// </summary>
+        /// <param name="path">Путь по умолчанию (File.Exists(path))</param>
+        public void WriteXml(string path = "")
+        {
+            // Writes every job row and then the settings under one JOBS root, replacing the whole
+            // file.
+            path = pathToXML(path);
+            if (ResultCode == enumResultCode.Error)
+            {
+                return;
+            }
+
+            //2. Создание XML документа
+            XmlDocument xmlD = new XmlDocument();
+
+            //5. Создание корня дерева элементов- файла XML
+            XmlElement sampleElement = xmlD.CreateElement("JOBS");
+            xmlD.AppendChild(sampleElement);
+
+            //6. Добавление элементов в главный узел XML- файла
+            if (dtJobs!=null)
+            if (dtJobs.Rows.Count > 0)
+            {
+                foreach (DataRow dr in dtJobs.Rows)
+                {
+                    SaveJobToXML(sampleElement, dr);
+                }
+            }
+            SaveSettingsToXML(sampleElement);
+
+            //7. Сохранение файла XML в каталоге
+            xmlD.Save(path);
+        }
+
+		public DataTable dtJobs
+		{
+			get { return _dtJobs; }
+			set { _dtJobs = value; }
+		}
+
+        /// <summary>
+        /// Записывает строку задания как элемент job, каждая колонка становится атрибутом
+        /// </summary>
+        public void SaveJobToXML(XmlElement parent, DataRow dr)
+        {
+            // Each column caption becomes an attribute name, so captions must be valid XML names;
+            // ToString turns DBNull into an empty string.
+            XmlElement job = parent.OwnerDocument.CreateElement("job");
+            parent.AppendChild(job);
+            foreach (DataColumn column in dr.Table.Columns)
+            {
+                AddAttribute(job, column.Caption, dr[column].ToString());
+            }
+        }
+
+        public void SaveSettingsToXML(XmlElement parent)
+        {
+            XmlElement settings = parent.OwnerDocument.CreateElement("settings");
+            parent.AppendChild(settings);
+            // Keys become attribute names in the same way as job columns.
+            if (DictionarySettings != null)
+            {
+                foreach (KeyValuePair<string, string> kv in DictionarySettings)
+                {
+                    AddAttribute(settings, kv.Key, kv.Value);
+                }
+            }
+        }
+
+        //Здесь хранятся параметры заданий и настройки программы
+        //которые считываяются или запишутся в процессе работы
+        public Dictionary<string, string> DictionarySettings = new Dictionary<string, string>();
+
+        private DataTable _dtJobs;
+        /// <summary>
+        /// Добавление атрибутов
+        /// Метод, как видно из названия, реализует добавление атрибутов
+        /// к элементам XML - документа. 
+        /// </summary>
+        /// <param name="el"></param>
+        /// <param name="name">Имя атрибута</param>
+        /// <param name="value">Значение атрибута</param>
+        public void AddAttribute(XmlElement el, string name, string value)
+        {
+            //Если атрибут с таким именем уже есть, то просто заменим значение
+            XmlAttribute attribute;
+            // Setting an existing attribute overwrites its value instead of adding a second one.
+            if (el.HasAttribute(name))
+            {
+                //Существует
+                attribute = el.Attributes[name];
+            }
+            else
+            {
+                //Создаём
+                attribute = el.OwnerDocument.CreateAttribute(name);
+                el.Attributes.Append(attribute);
+            }
+
+            attribute.Value = value;
+        }
+
+
+        /// <summary>
+        /// Sets NextScan to "Missing" on every job, ignoring the nameAttribute and value arguments.
+        /// A job without NextScan throws.
+        /// </summary>
+        public void SetAttributeGroup(string nameAttribute, string value, string pathToXML)
+        {
+            XmlDocument xDoc = new XmlDocument();
+            // No resolver, so external entities and DTDs in the file are not fetched.
+            xDoc.XmlResolver = null;
+
+            // Загрузка xml из файла
+            xDoc.Load(pathToXML);
+
+            // Получим корневой элемент
+
+            XmlElement groupElement = xDoc.DocumentElement.ParentNode["JOBS"];
+
+            xDoc.AppendChild(groupElement);
+
+            // Поиск и изменение атрибута
+            XmlNodeList employeeNodes = xDoc.GetElementsByTagName("job");
+            foreach (XmlNode node in employeeNodes)
+            {
+                node.Attributes["NextScan"].Value = "Missing"; 
+            }
+
+            // Сохранение файла после редактирования атрибута
+            xDoc.Save(pathToXML);
+        }
+
+
+        /// <summary>
+        /// Считывает файл XML, внутренние записи которого будут записаны в dtJobs
+        /// При отсутствии каталога для XML он будет создан
+        /// По окончанию выполнения процедуры заполенные записями dtJobs готовы к использованию(отображению в TABLE или т.д.)
+        /// </summary>
+        /// <param name="path">Путь к XML файлу. Если не задать файл будет искаться в "ProgramData\\CopyJoe\\CopyJoe.xml" на диске программы</param>
+        public void ReadXml(string path = "")
+        {
+            //1. Определение пути к XML- файлу и создание каталога в случае его отсутствия
+            path = pathToXML(path);
+
+            //2. Если в корневом каталоге есть файл(существует по определённому пути)
+            if (File.Exists(path))
+            {
+                //3. Загружает XML- документ из файла
+                XmlDocument xmlD = new XmlDocument();
+                xmlD.XmlResolver = null;
+                xmlD.Load(path);
+
+                //4. Проходит во всем элементам загруженного XML- документа
+                dtJobs.Rows.Clear();
+                // Assumes every child of the root is an element; a comment node would make this
+                // cast throw.
+                foreach (XmlElement xnode in xmlD.DocumentElement)
+                {
+                    //Если в XML- файле нет элемента JOB то не будет добавлен, 
+                    //т.е. будут добавлены только записи определённые пользователем программы (не зависят от значений по умолчанию в данном цикле)
+                    if (xnode.Name.ToString() == "job")
+                    {
+                        int idd = 0;
+                        // Missing or non-numeric numbers become 0, because TryParse writes 0 on
+                        // failure and overwrites the default set above.
+                        int.TryParse(GetAttributeValue(xnode, "ID", ""), out idd);
+						// Boolean attributes are true only for "true" in any case; anything else,
+						// including missing, is false.
+						bool cfs = GetAttributeValue(xnode, "CheckForScan", "").ToUpper() == "TRUE";
+						string jn = GetAttributeValue(xnode, "JobName", "");
+						string iptf = GetAttributeValue(xnode, "PathToInputFolder", "");
+                        bool iksf = GetAttributeValue(xnode, "KeepSubfolderStructure", "").ToUpper() == "TRUE";
+						bool dfs = GetAttributeValue(xnode, "DeleteFolderStructure", "").ToUpper() == "TRUE";
+						string potf = GetAttributeValue(xnode, "PathToOutputFolder", "");
+						string petf = GetAttributeValue(xnode, "PathToErrorsFolder", "");
+						bool psf = GetAttributeValue(xnode, "ParseSubfolders", "").ToUpper() == "TRUE";
+						bool uf = GetAttributeValue(xnode, "UseFilter", "").ToUpper() == "TRUE";
+						string f = GetAttributeValue(xnode, "Filter", "");
+						// The default of 2 is lost on a failed parse; ks becomes 0.
+						int ks = 2;
+						int.TryParse(GetAttributeValue(xnode, "KindOfSort", ""), out ks);
+						bool a = GetAttributeValue(xnode, "Ascending", "").ToUpper() == "TRUE";
+						bool uttfn = GetAttributeValue(xnode, "UseTemplateForTheFileName", "").ToUpper() == "TRUE";
+						string ttfn = GetAttributeValue(xnode, "TemplateForTheFileName", "");
+						bool uaf = GetAttributeValue(xnode, "UseArchiveFolder", "").ToUpper() == "TRUE";
+						string paf = GetAttributeValue(xnode, "PathToArchiveFolder", "");
+						bool ksfa = GetAttributeValue(xnode, "KeepSubfolderStructureForArchive", "").ToUpper() == "TRUE";
+						int c = 1;
+						int.TryParse(GetAttributeValue(xnode, "Counter", ""), out c);
+						int mm = 0;
+						int.TryParse(GetAttributeValue(xnode, "MonitoringMethod", ""), out mm);
+						int ds = 0;
+						int.TryParse(GetAttributeValue(xnode, "DelaySeconds", ""), out ds);
+						int bs = 1000;
+						int.TryParse(GetAttributeValue(xnode, "BlockSize", ""), out bs);
+						bool si = GetAttributeValue(xnode, "ScanInterval", "").ToUpper() == "TRUE";
+						int ti = 0;
+						int.TryParse(GetAttributeValue(xnode, "TimeInterval", ""), out ti);
+						DateTime sd = DateTime.Now;
+						// A bad or missing ScanDate becomes DateTime.MinValue, not the current
+						// time.
+						DateTime.TryParse(GetAttributeValue(xnode, "ScanDate", ""), out sd);
+						string ns = GetAttributeValue(xnode, "NextScan", "");
+						bool d = GetAttributeValue(xnode, "IsDaily", "").ToUpper() == "TRUE";
+						bool w = GetAttributeValue(xnode, "IsWeekly", "").ToUpper() == "TRUE";
+						// Unlike ScanDate, these dates fall back to the current time when missing
+						// or invalid.
+						DateTime ctf = ToDateTime(GetAttributeValue(xnode, "CreatedFrom", ""),DateTime.Now); ;
+						bool ctff = GetAttributeValue(xnode, "SelectCreatedFrom", "").ToUpper() == "TRUE";
+					    DateTime ctt = ToDateTime(GetAttributeValue(xnode, "CreatedTo", ""), DateTime.Now);
+						bool cttf = GetAttributeValue(xnode, "SelectCreatedTo", "").ToUpper() == "TRUE";
+						DateTime mf = ToDateTime(GetAttributeValue(xnode, "ModifiedFrom", ""), DateTime.Now);
+						bool mff = GetAttributeValue(xnode, "SelectModifiedFrom", "").ToUpper() == "TRUE";
+						DateTime mt = ToDateTime(GetAttributeValue(xnode, "ModifiedTo", ""), DateTime.Now);
+						bool mtf = GetAttributeValue(xnode, "SelectModifiedTo", "").ToUpper() == "TRUE";
+						int ma = 0;
+						int.TryParse(GetAttributeValue(xnode, "MaxAttempts", ""), out ma);
+						int wt = 0;
+						int.TryParse(GetAttributeValue(xnode, "WaitingTime", ""), out wt);
+						
+
+						DataRow dr = dtJobs.NewRow();
+						dr["ID"] =  idd;
+						dr["CheckForScan"] =  cfs;
+						dr["JobName"] = jn;
+						dr["PathToInputFolder"] = iptf;
+						dr["KeepSubfolderStructure"] = iksf;
+						dr["DeleteFolderStructure"] = dfs;
+						dr["PathToOutputFolder"] = potf;
+						dr["PathToErrorsFolder"] = petf;
+						dr["ParseSubfolders"] = psf;
+						dr["UseFilter"] = uf;
+						dr["Filter"] = f;
+						dr["KindOfSort"] = ks;
+						dr["Ascending"] = a;
+						dr["UseTemplateForTheFileName"] = uttfn;
+						dr["TemplateForTheFileName"] = ttfn;
+						dr["Counter"] = c;
+						dr["UseArchiveFolder"] = uaf;
+						dr["PathToArchiveFolder"] = paf;
+						dr["KeepSubfolderStructureForArchive"] = ksfa;
+						dr["MonitoringMethod"] = mm;
+						dr["DelaySeconds"] = ds;
+						dr["BlockSize"] = bs;
+						dr["ScanInterval"] = si;
+						dr["TimeInterval"] = ti;
+						dr["ScanDate"] = sd;
+						dr["NextScan"] = ns;
+						dr["IsDaily"] = d;
+						dr["IsWeekly"] = w;
+						dr["CreatedFrom"] = ctf;
+						dr["SelectCreatedFrom"] = ctff;
+						dr["CreatedTo"] = ctt;
+						dr["SelectCreatedTo"] = cttf;
+						dr["ModifiedFrom"] = mf;
+						dr["SelectModifiedFrom"] = mff;
+						dr["ModifiedTo"] = mt;
+						dr["SelectModifiedTo"] = mtf;
+						dr["MaxAttempts"] = ma;
+						dr["WaitingTime"] = wt;
+						dtJobs.Rows.Add(dr);
+                    }
+               }
+
+
+               //5. Вычитывание записей XML() об установках программы
+               ReadSettingsFromXML(xmlD.DocumentElement);
+            }
+        }
+
+
+        public void ReadSettingsFromXML(XmlElement parent)
+        {
+            // Only these seven keys are read, each as "" if absent. Add throws if a key is already
+            // in DictionarySettings, so a second call on the same object fails.
+            XmlElement settings = parent["settings"];
+            if (settings!=null)
+            {
+                DictionarySettings.Add("MaxThreads", GetAttributeValue(settings, "MaxThreads",""));
+                DictionarySettings.Add("EndPosition", GetAttributeValue(settings, "EndPosition", ""));
+                DictionarySettings.Add("Lang", GetAttributeValue(settings, "Lang", ""));
+                DictionarySettings.Add("IsUsingLog", GetAttributeValue(settings, "IsUsingLog", ""));
+                DictionarySettings.Add("LogType", GetAttributeValue(settings, "LogType", ""));
+                DictionarySettings.Add("LogFolder", GetAttributeValue(settings, "LogFolder", ""));
+                DictionarySettings.Add("LogName", GetAttributeValue(settings, "LogName", ""));
+            }
+        }
+
+        /// <summary>
+        /// Получение атрибута из элемента XML- файла
+        /// </summary>
+        /// <param name="el">Получаемый элемент</param>
+        /// <param name="name">Имя атрибута</param>
+        /// <param name="def">Значение по умолчанию(удолчанию атрибут "остаётся в покое" - остаётся в xml-я)</param>
+        /// <returns></returns>
+        static internal string GetAttributeValue(XmlElement el, string name, string def = "")
+        {
+            string value = def;
+
+            //Если получено значение(возможно, что оно будет пустым) сохраним его
+            if (el.HasAttribute(name))
+            {
+                value = el.Attributes[name].Value;
+            }
+
+            //Возвращаем полученное значение
+            return value;
+        }
+
+        /// <summary>
+        /// Поиск задания по значению атрибута и изменение другого его атрибута
+        /// </summary>
+        /// <param name="findName">Имя атрибута, по которому ищется задание</param>
+        /// <param name="findValue">Искомое значение атрибута</param>
+        /// <param name="Name">Имя изменяемого атрибута</param>
+        /// <param name="setValue">Новое значение атрибута</param>
+        /// <param name="pathToXML">Путь к XML файлу</param>
+        internal void UpdateAttributeValue(string findName, string findValue, string Name, string setValue, string pathToXML)
+        {
+            XmlDocument xDoc = new XmlDocument();
+            xDoc.XmlResolver = null;
+
+            // Загрузка xml из файла
+            xDoc.Load(pathToXML);
+
+            // Получим корневой элемент
+
+            XmlElement groupElement = xDoc.DocumentElement.ParentNode["JOBS"];
+
+            // The element is already the root; re-appending it does not change the document.
+            xDoc.AppendChild(groupElement);
+
+            // Поиск и изменение атрибута
+            XmlNodeList employeeNodes = xDoc.GetElementsByTagName("job");
+            foreach (XmlNode node in employeeNodes)
+            {
+                if (node.Attributes[findName].Value == findValue)
+                {
+                    node.Attributes[Name].Value = setValue;
+                    xDoc.Save(pathToXML);
+                    return;
+                }
+            }
+        }
+
+        public void LoadFromXMLElement(XmlElement parent)
+        {
+           
+        }
+
+        /// <summary>
+        /// Проверяет на валидность строку и преобразует ее в дату
+        /// </summary>
+        /// <param name="str"></param>
+        /// <param name="iValue"></param>
+        /// <returns></returns>
+        private DateTime ToDateTime(string str, DateTime iValue)
+        {
+            if (!string.IsNullOrWhiteSpace(str))
+            {
+                try
+                {
+                    iValue = Convert.ToDateTime(str);
+                }
+                catch { }
+            }
+            return iValue;
+        }
+    }
+}
