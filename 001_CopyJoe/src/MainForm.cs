@@ -45,8 +45,8 @@ namespace CopyJoe
         /// </summary>
         const int constWaitingTime = 10;
 
-        // Path of setting
-        const string pathSettigs = @"c:\ProgramData\CopyJoe\CopyJoe.xml";
+        // Path of setting: C:\ProgramData\CopyJoe\CopyJoe.xml on Windows, the same file as the service's
+        static readonly string pathSettigs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CopyJoe", "CopyJoe.xml");
 
         // Store in memory
         public DataTable dtJobs = new DataTable("dtJobs");
@@ -579,18 +579,18 @@ namespace CopyJoe
             {
                 // Registry values overwrite these keys before every save. The second argument is
                 // the value used when the entry is absent, for example LogFolder
-                // c:\ProgramData\CopyJoe and LogName Log.
+                // C:\ProgramData\CopyJoe (beside the settings file) and LogName Log.
                 DictionarySetting["Lang"] = key.GetValue("DefaultLanguage", "").ToString();
                 DictionarySetting["IsUsingLog"] = key.GetValue("IsUsingLog", "true").ToString();
                 DictionarySetting["LogType"] = key.GetValue("LogType", "0").ToString();
-                DictionarySetting["LogFolder"] = key.GetValue("LogFolder", @"c:\ProgramData\CopyJoe").ToString();
+                DictionarySetting["LogFolder"] = key.GetValue("LogFolder", Path.GetDirectoryName(pathSettigs)).ToString();
                 DictionarySetting["LogName"] = key.GetValue("LogName", "Log").ToString();
             }
 
             XML xml = new XML();
             xml.dtJobs = dtJobs.Copy();
             xml.DictionarySettings = DictionarySetting;
-            // This writes both the jobs and the settings dictionary to the fixed ProgramData path.
+            // This writes both the jobs and the settings dictionary to the settings file.
             xml.WriteXml(pathSettigs);
         }
 
@@ -1072,10 +1072,10 @@ namespace CopyJoe
             panel_buttons.Enabled = false;
             XML xml = new XML();
             xml.dtJobs = dtJobs.Copy();
-            // The jobs are saved before the threads start. Only the Even result code lets the
+            // The jobs are saved before the threads start. Only the Success result code lets the
             // start go ahead.
             xml.WriteXml(pathSettigs);
-            if (xml.ResultCode != XML.RCode.Even)
+            if (xml.ResultCode != XML.enumResultCode.Success)
             {
                 MessageBoxEx.Show(this,
                     CopyJoe.Properties.Resources.mesDataNotSaved,                                        // Информационное сообщение
@@ -1099,8 +1099,8 @@ namespace CopyJoe
 
                         if (DictionarySetting.ContainsKey("LogFolder") && DictionarySetting.ContainsKey("LogName"))
                         {
-                            // With LogFolder c:\ProgramData\CopyJoe and LogName Log, this gives
-                            // c:\ProgramData\CopyJoe\Log.txt.
+                            // With LogFolder C:\ProgramData\CopyJoe and LogName Log, this gives
+                            // C:\ProgramData\CopyJoe\Log.txt.
                             Jobs.LogPath = Path.Combine(DictionarySetting["LogFolder"], DictionarySetting["LogName"] + ".txt");
 
                             if (DictionarySetting.ContainsKey("LogType"))

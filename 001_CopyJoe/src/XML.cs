@@ -65,11 +65,8 @@ namespace CopyJoe
             else
             {
                 //1. Определение полного пути к XML- ю
-                string s = Assembly.GetExecutingAssembly().Location.ToString();
-                // Takes the first three characters of the program location as the drive root, for
-                // example "C:\" from "C:\Tools\CopyJoe.exe", giving "C:\ProgramData\CopyJoe".
-                d = s.Substring(0, 3);
-                Directoryname = d + "ProgramData\\CopyJoe";
+                // The common application data folder, "C:\ProgramData\CopyJoe" on Windows.
+                Directoryname = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CopyJoe");
             }
 
             #region Создание каталога XML в случае его отсутствия
@@ -90,7 +87,7 @@ namespace CopyJoe
             }
             #endregion Создание каталога XML в случае его отсутствия
 
-            path = Directoryname + "\\CopyJoe.xml";
+            path = Path.Combine(Directoryname, "CopyJoe.xml");
 
             return path;
         }
@@ -202,8 +199,8 @@ namespace CopyJoe
 
 
         /// <summary>
-        /// Sets NextScan to "Missing" on every job, ignoring the nameAttribute and value arguments.
-        /// A job without NextScan throws.
+        /// Sets the attribute nameAttribute to value on every job. A job without that attribute
+        /// throws.
         /// </summary>
         public void SetAttributeGroup(string nameAttribute, string value, string pathToXML)
         {
@@ -224,7 +221,7 @@ namespace CopyJoe
             XmlNodeList employeeNodes = xDoc.GetElementsByTagName("job");
             foreach (XmlNode node in employeeNodes)
             {
-                node.Attributes["NextScan"].Value = "Missing"; 
+                node.Attributes[nameAttribute].Value = value;
             }
 
             // Сохранение файла после редактирования атрибута
@@ -237,7 +234,7 @@ namespace CopyJoe
         /// При отсутствии каталога для XML он будет создан
         /// По окончанию выполнения процедуры заполенные записями dtJobs готовы к использованию(отображению в TABLE или т.д.)
         /// </summary>
-        /// <param name="path">Путь к XML файлу. Если не задать файл будет искаться в "ProgramData\\CopyJoe\\CopyJoe.xml" на диске программы</param>
+        /// <param name="path">Путь к XML файлу. Если не задать файл будет искаться в "CopyJoe\\CopyJoe.xml" в CommonApplicationData</param>
         public void ReadXml(string path = "")
         {
             //1. Определение пути к XML- файлу и создание каталога в случае его отсутствия
@@ -372,7 +369,7 @@ namespace CopyJoe
 
         public void ReadSettingsFromXML(XmlElement parent)
         {
-            // Only these seven keys are read, each as "" if absent. Add throws if a key is already
+            // Only these eight keys are read, each as "" if absent. Add throws if a key is already
             // in DictionarySettings, so a second call on the same object fails.
             XmlElement settings = parent["settings"];
             if (settings!=null)
@@ -384,6 +381,7 @@ namespace CopyJoe
                 DictionarySettings.Add("LogType", GetAttributeValue(settings, "LogType", ""));
                 DictionarySettings.Add("LogFolder", GetAttributeValue(settings, "LogFolder", ""));
                 DictionarySettings.Add("LogName", GetAttributeValue(settings, "LogName", ""));
+                DictionarySettings.Add("StartProgram", GetAttributeValue(settings, "StartProgram", ""));
             }
         }
 

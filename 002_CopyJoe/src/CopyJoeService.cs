@@ -136,10 +136,8 @@ namespace CopyJoe
 				}
 				else
 				{
-					// The folder is built from the first three characters of the assembly path,
-					// which is the drive root. An assembly under C:\... gives
-					// C:\ProgramData\CopyJoe.
-					folder = System.Reflection.Assembly.GetExecutingAssembly().Location.ToString().Substring(0, 3) + "ProgramData" + "\\" + "CopyJoe";
+					// The common application data folder, C:\ProgramData\CopyJoe on Windows.
+					folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CopyJoe");
 				}
 				if (!System.IO.Directory.Exists(folder))
 				{
@@ -158,7 +156,7 @@ namespace CopyJoe
 				}
 				// A path that does not exist is replaced by CopyJoe.xml in the fallback folder.
 				// The file name the caller passed is not kept.
-				path = folder + "\\" + "CopyJoe.xml";
+				path = System.IO.Path.Combine(folder, "CopyJoe.xml");
 			}
 			return path;
 		}

@@ -82,7 +82,8 @@ namespace CopyJoe
             // not depend on the machine's regional settings.
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
-            path_XML = @"C:\ProgramData\CopyJoe\CopyJoe.xml";
+            // C:\ProgramData\CopyJoe\CopyJoe.xml on Windows, the same file as the desktop program's.
+            path_XML = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CopyJoe", "CopyJoe.xml");
             if (File.Exists(path_XML))
             {
                 Class_XML classXML = new Class_XML();
