@@ -37,6 +37,7 @@ namespace CopyJoe
                 txtFilter.Text = "*.*";
                 rbScanInterval.Checked = true;
                 numTimeInterval.Value = 1;
+                dtpCreatedFrom.Checked = dtpCreatedTo.Checked = dtpModifiedFrom.Checked = dtpModifiedTo.Checked = false;
                 return;
             }
 

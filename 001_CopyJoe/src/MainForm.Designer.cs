@@ -63,6 +63,7 @@ namespace CopyJoe
             this.dataGridView_Jobs.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_Jobs_CellValueChanged);
             this.dataGridView_Jobs.ColumnWidthChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.dataGridView_Jobs_ColumnWidthChanged);
             this.dataGridView_Jobs.CurrentCellDirtyStateChanged += new System.EventHandler(this.dataGridView_Jobs_CurrentCellDirtyStateChanged);
+            this.dataGridView_Jobs.CurrentCellChanged += new System.EventHandler(this.dataGridView_Jobs_CurrentCellChanged);
             this.dataGridView_Jobs.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridView_Jobs_DataError);
             this.dataGridView_Jobs.RowsAdded += new System.Windows.Forms.DataGridViewRowsAddedEventHandler(this.dataGridView_Jobs_RowsAdded);
             this.dataGridView_Jobs.RowsRemoved += new System.Windows.Forms.DataGridViewRowsRemovedEventHandler(this.dataGridView_Jobs_RowsRemoved);

@@ -1847,6 +1847,15 @@ namespace CopyJoe
             PanelSetting();
         }
 
+        /// <summary>
+        /// Mono raises no RowsAdded for rows that come through data binding, but the current cell
+        /// changes after each of them, so the buttons are set here too.
+        /// </summary>
+        private void dataGridView_Jobs_CurrentCellChanged(object sender, EventArgs e)
+        {
+            PanelSetting();
+        }
+
         #endregion
 
         private void dataGridView_Jobs_CellMouseEnter(object sender, DataGridViewCellEventArgs e)
