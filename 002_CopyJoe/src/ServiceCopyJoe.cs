@@ -269,6 +269,11 @@ namespace CopyJoe
                 // minute can match twice. For example, a 10:00 daily scan can trigger at 10:00:03
                 // and again at 10:00:15.
                 Thread.Sleep(2000);
+                // A stop during this sleep must not write the scan states back after OnStop reset them.
+                if (ShouldStop)
+                {
+                    break;
+                }
 
                 var folders =
                             from row in dtFolders.AsEnumerable() where ToBool(row["CheckForScan"].ToString()) && ToInt(row["MonitoringMethod"].ToString(), 0) == 0
