@@ -12,7 +12,7 @@ namespace CopyJoe
         {
             InitializeComponent();
             Text = Properties.Resources.tInfo;
-            lblProduct.Text = Application.ProductName + " " + Application.ProductVersion;
+            lblProduct.Text = Application.ProductName + " " + GetType().Assembly.GetName().Version;
         }
 
         private void btnClose_Click(object sender, EventArgs e)

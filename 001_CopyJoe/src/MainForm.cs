@@ -948,6 +948,7 @@ namespace CopyJoe
                          select order;
 
             DataTable dt = result.CopyToDataTable<DataRow>();
+            string sep = Path.DirectorySeparatorChar.ToString();
             if (dt != null)
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
@@ -957,10 +958,11 @@ namespace CopyJoe
                         if (string.IsNullOrWhiteSpace(dt.Rows[i]["PathToInputFolder"].ToString()) == false &&
                             string.IsNullOrWhiteSpace(dt.Rows[k]["PathToInputFolder"].ToString()) == false)
                         {
-                            // This is the same backslash and case-insensitive containment rule as
-                            // in the array overloads, applied to PathToInputFolder.
-                            if ((dt.Rows[i]["PathToInputFolder"] + @"\").ToUpper().Contains((dt.Rows[k]["PathToInputFolder"] + @"\").ToUpper()) ||
-                                (dt.Rows[k]["PathToInputFolder"] + @"\").ToUpper().Contains((dt.Rows[i]["PathToInputFolder"] + @"\").ToUpper()))
+                            // This is the same trailing separator and case-insensitive containment
+                            // rule as in the array overloads, applied to PathToInputFolder, with the
+                            // system's separator ("\" on Windows, "/" under Mono on Linux).
+                            if ((dt.Rows[i]["PathToInputFolder"] + sep).ToUpper().Contains((dt.Rows[k]["PathToInputFolder"] + sep).ToUpper()) ||
+                                (dt.Rows[k]["PathToInputFolder"] + sep).ToUpper().Contains((dt.Rows[i]["PathToInputFolder"] + sep).ToUpper()))
                             {
                                 return false;
                             }
@@ -1223,6 +1225,13 @@ namespace CopyJoe
             UpdateCounter();
 
             XML xml = new XML();
+            // The counters go into the file as well, since UpdateInformationNextScan reads them
+            // back from there.
+            foreach (KeyValuePair<string, int> keyValue in Jobs.counters)
+            {
+                xml.UpdateAttributeValue("JobName", keyValue.Key, "Counter", keyValue.Value.ToString(), pathSettigs);
+            }
+
             // Every job's NextScan is set to "Missing" and its PreviousScan is emptied in the
             // file. UpdateInformationNextScan maps "Missing" to localized text.
             xml.SetAttributeGroup("NextScan", "Missing", pathSettigs);
