@@ -51,7 +51,6 @@ namespace CopyJoe
             // ResultCode Error and the message in error.
             ResultCode = enumResultCode.Success;
             //Путь к XML- ю
-            string d = "";
             string FileName = "";
             string Directoryname = "";
 

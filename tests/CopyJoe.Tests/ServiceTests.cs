@@ -17,13 +17,14 @@ namespace CopyJoe.Tests
         [Fact]
         public void OnStartRunsEventAndBlockJobsAndClearsEmptySubfolders()
         {
-            string dir = TempFolder("events/a/b", "events/c", "block/sub");
+            string dir = TempFolder("events/a/b", "events/c", "block/sub", "deep/sub");
             File.WriteAllText(Path.Combine(dir, "events", "c", "keep.tmp"), "");
-            foreach (string name in new[] { "block/x.txt", "block/y.log", "block/z.doc", "block/sub/w.txt" }) File.WriteAllText(Path.Combine(dir, name), name);
+            foreach (string name in new[] { "block/x.txt", "block/y.log", "block/z.doc", "block/sub/w.txt", "deep/sub/v.txt" }) File.WriteAllText(Path.Combine(dir, name), name);
             WriteSettings(null,
                 Job("1", "events", Path.Combine(dir, "events"), Path.Combine(dir, "out1"), "MonitoringMethod", "1", "ParseSubfolders", "True",
                     "UseFilter", "True", "Filter", "*.txt", "DeleteFolderStructure", "True"),
-                Job("2", "block", Path.Combine(dir, "block"), Path.Combine(dir, "out2"), "MonitoringMethod", "2", "UseFilter", "True", "Filter", "*.txt,*.log"));
+                Job("2", "block", Path.Combine(dir, "block"), Path.Combine(dir, "out2"), "MonitoringMethod", "2", "UseFilter", "True", "Filter", "*.txt,*.log"),
+                Job("3", "deep", Path.Combine(dir, "deep"), Path.Combine(dir, "out3"), "MonitoringMethod", "2", "ParseSubfolders", "True"));
             ServiceCopyJoe service = new ServiceCopyJoe();
             Call(service, "OnStart", new object[] { new string[0] });
             try
@@ -32,6 +33,7 @@ namespace CopyJoe.Tests
                 File.WriteAllText(Path.Combine(dir, "events", "new.txt"), "new");
                 WaitUntil(() => File.Exists(Path.Combine(dir, "out1", "new.txt")));
                 WaitUntil(() => File.Exists(Path.Combine(dir, "out2", "x.txt")) && File.Exists(Path.Combine(dir, "out2", "y.log")));
+                WaitUntil(() => File.Exists(Path.Combine(dir, "out3", "v.txt")));
                 WaitUntil(() => !Directory.Exists(Path.Combine(dir, "events", "a")));
                 Assert.True(Directory.Exists(Path.Combine(dir, "events", "c")));
                 // Block listing without subfolders and outside the masks leaves these alone.
