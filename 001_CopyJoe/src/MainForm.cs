@@ -1101,8 +1101,8 @@ namespace CopyJoe
 
                         if (DictionarySetting.ContainsKey("LogFolder") && DictionarySetting.ContainsKey("LogName"))
                         {
-                            // With LogFolder C:\ProgramData\CopyJoe and LogName Log, this gives
-                            // C:\ProgramData\CopyJoe\Log.txt.
+                            // With LogFolder c:\ProgramData\CopyJoe and LogName Log, this gives
+                            // c:\ProgramData\CopyJoe\Log.txt.
                             Jobs.LogPath = Path.Combine(DictionarySetting["LogFolder"], DictionarySetting["LogName"] + ".txt");
 
                             if (DictionarySetting.ContainsKey("LogType"))
