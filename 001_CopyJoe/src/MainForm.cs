@@ -316,6 +316,7 @@ namespace CopyJoe
                 // The new row is appended, so the last grid row is the one just added.
                 dataGridView_Jobs.CurrentCell = dataGridView_Jobs.Rows[dataGridView_Jobs.Rows.Count - 1].Cells[1];
             }
+            EditJob.Dispose();
         }
 
         /// <summary>
@@ -395,6 +396,7 @@ namespace CopyJoe
                             });
                         }
                     }
+                    EditJob.Dispose();
                 }
             }
         }
@@ -437,6 +439,7 @@ namespace CopyJoe
 
                         dataGridView_Jobs.CurrentCell = dataGridView_Jobs.Rows[dataGridView_Jobs.Rows.Count - 1].Cells[1];
                     }
+                    EditJob.Dispose();
                 }
             }
         }
@@ -525,6 +528,7 @@ namespace CopyJoe
                             DataTableToBindingSource(ref BindingSource_Folders, ref dtJobs);
                         }
                     }
+                    RenameJob.Dispose();
                 }
             }
         }
@@ -724,18 +728,19 @@ namespace CopyJoe
                 // Path to Window registry
                 WindowsPosition.SavePosition(CopyJoe.Properties.Resources.RegistryKey + AppName, "", this);
 
+                // The flag stops the monitoring loops first; DoEvents lets pending UI work run
+                // before the dispatcher is stopped. Its counters go into dtJobs before the save.
+                ShouldStop = true;
+                Application.DoEvents();
+                Jobs.Stop();
+                UpdateCounter();
+
                 // Writing runs on a thread with the invariant culture, matching the culture
                 // ReadXML uses to parse.
                 Thread reading = new Thread(WriteToXML);
                 reading.CurrentCulture = CultureInfo.InvariantCulture;
                 reading.CurrentUICulture = CultureInfo.InvariantCulture;
                 reading.Start();
-
-                // The flag stops the monitoring loops first; DoEvents lets pending UI work run
-                // before the dispatcher is stopped.
-                ShouldStop = true;
-                Application.DoEvents();
-                Jobs.Stop();
             }
         }
 
@@ -1709,6 +1714,7 @@ namespace CopyJoe
         {
             Form_Info Info = new Form_Info();
             Info.ShowDialog();
+            Info.Dispose();
         }
 
         private void button_Settings_Click(object sender, EventArgs e)
@@ -1718,6 +1724,7 @@ namespace CopyJoe
             Settings.ShowDialog();
 
             MaxThreads = Settings.MaxThreads;
+            Settings.Dispose();
 
             // Write to the file
             WriteToXML();

@@ -72,8 +72,10 @@ namespace CopyJoe.Tests
                 using (MainForm form = Open())
                 {
                     string proposed = null;
+                    Form dialog = null;
                     Answer(f => f is JobSettingsForm, f =>
                     {
+                        dialog = f;
                         proposed = Field<TextBox>(f, "txtJobName").Text;
                         Field<TextBox>(f, "txtInputFolder").Text = "/in";
                         Field<TextBox>(f, "txtOutputFolder").Text = "/out";
@@ -86,6 +88,7 @@ namespace CopyJoe.Tests
                     Assert.Equal(new object[] { "new job (3)", "/in", "/out", 15, false, 2, 5 },
                         new[] { row["JobName"], row["PathToInputFolder"], row["PathToOutputFolder"], row["TimeInterval"], row["CheckForScan"], row["KindOfSort"], row["MaxAttempts"] });
                     Assert.Equal(3, Grid(form).Rows.Count);
+                    Assert.True(dialog.IsDisposed);
                 }
             });
         }
@@ -100,8 +103,10 @@ namespace CopyJoe.Tests
                 {
                     Select(form, 1);
                     string shown = null;
+                    Form dialog = null;
                     Answer(f => f is JobSettingsForm, f =>
                     {
+                        dialog = f;
                         shown = Field<TextBox>(f, "txtJobName").Text + " " + Field<TextBox>(f, "txtInputFolder").Text;
                         Field<TextBox>(f, "txtOutputFolder").Text = "/new";
                         Field<ComboBox>(f, "cmbMonitoringMethod").SelectedIndex = 2;
@@ -110,6 +115,7 @@ namespace CopyJoe.Tests
                     Click(form, "btnEdit_Click");
                     Assert.Equal("second /c", shown);
                     Assert.Equal(new object[] { "second", "/new", 2 }, new[] { form.dtJobs.Rows[1]["JobName"], form.dtJobs.Rows[1]["PathToOutputFolder"], form.dtJobs.Rows[1]["MonitoringMethod"] });
+                    Assert.True(dialog.IsDisposed);
                 }
             });
         }
@@ -123,9 +129,11 @@ namespace CopyJoe.Tests
                 using (MainForm form = Open())
                 {
                     Select(form, 0);
-                    Answer(f => f is JobSettingsForm, f => Field<Button>(f, "btnOK").PerformClick());
+                    Form dialog = null;
+                    Answer(f => f is JobSettingsForm, f => { dialog = f; Field<Button>(f, "btnOK").PerformClick(); });
                     Click(form, "btnCopy_Click");
                     Assert.Equal(new object[] { "new job (3)", "/a", "/b" }, new[] { form.dtJobs.Rows[2]["JobName"], form.dtJobs.Rows[2]["PathToInputFolder"], form.dtJobs.Rows[2]["PathToOutputFolder"] });
+                    Assert.True(dialog.IsDisposed);
                 }
             });
         }
@@ -140,8 +148,10 @@ namespace CopyJoe.Tests
                 {
                     Select(form, 0);
                     string shown = null;
+                    Form dialog = null;
                     Answer(f => f is Form_RenameJob, f =>
                     {
+                        dialog = f;
                         shown = Field<TextBox>(f, "txtJobName").Text;
                         Field<TextBox>(f, "txtJobName").Text = "renamed";
                         Field<Button>(f, "btnOK").PerformClick();
@@ -149,6 +159,7 @@ namespace CopyJoe.Tests
                     Click(form, "btnRename_Click");
                     Assert.Equal("first", shown);
                     Assert.Equal(new[] { "renamed", "second" }, Column(form, "JobName"));
+                    Assert.True(dialog.IsDisposed);
                 }
             });
         }
@@ -258,14 +269,17 @@ namespace CopyJoe.Tests
                 using (MainForm form = Open())
                 {
                     decimal shown = 0;
+                    Form dialog = null;
                     Answer(f => f is Form_Settings, f =>
                     {
+                        dialog = f;
                         shown = Field<NumericUpDown>(f, "numMaxThreads").Value;
                         Field<NumericUpDown>(f, "numMaxThreads").Value = 7;
                         Field<Button>(f, "btnOK").PerformClick();
                     });
                     Click(form, "button_Settings_Click");
                     Assert.Equal(3, shown);
+                    Assert.True(dialog.IsDisposed);
                     WaitUntil(() => XDocument.Load(SettingsPath).Root.Element("settings").Attribute("MaxThreads").Value == "7");
                     Answer(f => f is Form_Settings, f =>
                     {
@@ -287,13 +301,16 @@ namespace CopyJoe.Tests
                 using (MainForm form = Open())
                 {
                     string shown = null;
+                    Form dialog = null;
                     Answer(f => f is Form_Info, f =>
                     {
+                        dialog = f;
                         shown = Field<Label>(f, "lblProduct").Text;
                         Field<Button>(f, "btnClose").PerformClick();
                     });
                     Click(form, "button_Info_Click");
                     Assert.Equal("CopyJoe " + typeof(MainForm).Assembly.GetName().Version, shown);
+                    Assert.True(dialog.IsDisposed);
                 }
             });
         }
@@ -302,11 +319,15 @@ namespace CopyJoe.Tests
         public void CloseWhileRunningSavesEverythingAndTheNextLaunchStartsAgainWhereItWas()
         {
             string dir = TempFolder("in");
-            WriteSettings(null, Job("1", "job", Path.Combine(dir, "in"), Path.Combine(dir, "out")), Job("2", "other", "/o", "/p", "CheckForScan", "False"));
+            File.WriteAllText(Path.Combine(dir, "in", "a.txt"), "a");
+            WriteSettings(null, Job("1", "job", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "Counter", "3",
+                    "UseTemplateForTheFileName", "True", "TemplateForTheFileName", "%COUNTER%"),
+                Job("2", "other", "/o", "/p", "CheckForScan", "False"));
             OnUiThread(() =>
             {
                 MainForm form = Open();
                 Click(form, "button_Start_Click");
+                WaitUntil(() => File.Exists(Path.Combine(dir, "out", "3")));
                 form.Location = new Point(123, 45);
                 AnswerMessage(DialogResult.Yes);
                 form.Close();
@@ -316,6 +337,7 @@ namespace CopyJoe.Tests
             Class_XML serviceXml = new Class_XML { dtJobs = Table(Job("0", "", "", "")) };
             serviceXml.ReadXml(SettingsPath);
             Assert.Equal(new[] { "job", "other" }, serviceXml.dtJobs.AsEnumerable().Select(r => r["JobName"].ToString()));
+            Assert.Equal("4", serviceXml.dtJobs.Rows[0]["Counter"].ToString());
             OnUiThread(() =>
             {
                 using (MainForm form = Open())
