@@ -229,11 +229,13 @@ namespace CopyJoe
             dtJobs.Columns.Add("WaitingTime", typeof(int));
 
             // ReadXML runs on its own thread with the invariant culture, so stored numbers and
-            // dates are parsed the same way whatever the user's locale is.
+            // dates are parsed the same way whatever the user's locale is. The constructor waits
+            // for it, since everything below uses the table and the settings it reads.
             Thread reading = new Thread(ReadXML);
             reading.CurrentCulture = CultureInfo.InvariantCulture;
             reading.CurrentUICulture = CultureInfo.InvariantCulture;
             reading.Start();
+            reading.Join();
 
             // With the flag already true, UpdateInformationNextScan runs its body once and
             // returns. Without it, the constructor would loop every 5 seconds and never finish.
@@ -547,9 +549,8 @@ namespace CopyJoe
                     MessageBoxButtons.YesNo);          // Кнопки
                 if (dlResult == DialogResult.Yes)
                 {
-                    // The delete works on a copy and then replaces dtJobs. After this, dtJobs is a
-                    // new table object, while the BindingSource still refers to the previous one.
-                    // That is why the grid row is removed directly below.
+                    // The delete works on a copy and then replaces dtJobs. The grid row is removed
+                    // from the previous table below, and the grid is then bound to the new one.
                     DataTable temp = dtJobs.Clone();
 
                     temp = dtJobs.Copy();
@@ -569,6 +570,7 @@ namespace CopyJoe
 
                     // Delete current row in table DataGridView
                     dataGridView_Jobs.Rows.RemoveAt(dataGridView_Jobs.CurrentRow.Index);
+                    DataTableToBindingSource(ref BindingSource_Folders, ref dtJobs);
                 }
             }
         }
@@ -579,7 +581,7 @@ namespace CopyJoe
         private void WriteToXML()
         {
             // Path to Window registry
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(CopyJoe.Properties.Resources.RegistryKey + CopyJoe.Properties.Resources.RegistryKey))
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(CopyJoe.Properties.Resources.RegistryKey + AppName))
             {
                 // Registry values overwrite these keys before every save. The second argument is
                 // the value used when the entry is absent, for example LogFolder
@@ -1524,7 +1526,9 @@ namespace CopyJoe
                             // An unparsable ScanDate means the job never runs on schedule, and its
                             // row is dropped below.
                             bool parseDate = DateTime.TryParse(row["ScanDate"].ToString(), out dScanDate);
-                            if (parseDate)
+                            // A job whose PreviousScan already lies in this minute is not run again
+                            // in it.
+                            if (parseDate && !(!res && prevTime.ToString("dd.MM.yyyy HH:mm") == currentTime.ToString("dd.MM.yyyy HH:mm")))
                             {
                                 // A one-time job matches only when date, hour and minute equal
                                 // now; its next scan is then "Never".
@@ -1619,13 +1623,20 @@ namespace CopyJoe
                     DataTableToBindingSource(ref BindingSource_Folders, ref dtJobs)
                 );
 
-                System.Threading.Thread.Sleep(5000);
                 if (ShouldStop) { break; }
+                System.Threading.Thread.Sleep(5000);
             }
         }
 
         private void UpdateRowFromDataTable(DateTime PreviousTime, string NextTime, string ID)
         {
+            // The grid is bound to dtJobs, so the change is made on the UI thread.
+            if (InvokeRequired)
+            {
+                Invoke(new Action(() => UpdateRowFromDataTable(PreviousTime, NextTime, ID)));
+                return;
+            }
+
             // Only PreviousScan and NextScan of the row with this ID change.
             lock (dtJobs)
             {
@@ -1638,11 +1649,7 @@ namespace CopyJoe
                 });
             }
 
-            // The rebind runs without waiting, so the timer loop is not held up by binding
-            // retries.
-            var noWaitingForTheResultTask = Task.Factory.StartNew(() =>
-                DataTableToBindingSource(ref BindingSource_Folders, ref dtJobs)
-            );
+            DataTableToBindingSource(ref BindingSource_Folders, ref dtJobs);
         }
 
         /// <summary>

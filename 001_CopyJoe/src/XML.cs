@@ -46,18 +46,17 @@ namespace CopyJoe
         /// <returns></returns>
         private string pathToXML(string path)
         {
-            // Returns the XML path and ensures its folder exists. An existing file keeps only its
-            // folder; the name is always forced to CopyJoe.xml. On failure returns "" with
-            // ResultCode Error and the message in error.
+            // Returns the XML path and ensures its folder exists. An existing file keeps its folder
+            // and name; otherwise it is CopyJoe.xml in the common folder. On failure returns ""
+            // with ResultCode Error and the message in error.
             ResultCode = enumResultCode.Success;
             //Путь к XML- ю
-            string FileName = "";
+            string FileName = "CopyJoe.xml";
             string Directoryname = "";
 
             if (!string.IsNullOrEmpty(path) && File.Exists(path))
             {
-                // FileName is read but not used when building the result.
-                FileName = Path.GetFileNameWithoutExtension(path);
+                FileName = Path.GetFileName(path);
                 Directoryname = Path.GetDirectoryName(path);
 
             }
@@ -86,7 +85,7 @@ namespace CopyJoe
             }
             #endregion Создание каталога XML в случае его отсутствия
 
-            path = Path.Combine(Directoryname, "CopyJoe.xml");
+            path = Path.Combine(Directoryname, FileName);
 
             return path;
         }
@@ -198,8 +197,7 @@ namespace CopyJoe
 
 
         /// <summary>
-        /// Sets the attribute nameAttribute to value on every job. A job without that attribute
-        /// throws.
+        /// Sets the attribute nameAttribute to value on every job, adding it where a job lacks it.
         /// </summary>
         public void SetAttributeGroup(string nameAttribute, string value, string pathToXML)
         {
@@ -220,7 +218,7 @@ namespace CopyJoe
             XmlNodeList employeeNodes = xDoc.GetElementsByTagName("job");
             foreach (XmlNode node in employeeNodes)
             {
-                node.Attributes[nameAttribute].Value = value;
+                ((XmlElement)node).SetAttribute(nameAttribute, value);
             }
 
             // Сохранение файла после редактирования атрибута
@@ -258,8 +256,7 @@ namespace CopyJoe
                     if (xnode.Name.ToString() == "job")
                     {
                         int idd = 0;
-                        // Missing or non-numeric numbers become 0, because TryParse writes 0 on
-                        // failure and overwrites the default set above.
+                        // Missing or non-numeric numbers become 0 unless a default is given below.
                         int.TryParse(GetAttributeValue(xnode, "ID", ""), out idd);
 						// Boolean attributes are true only for "true" in any case; anything else,
 						// including missing, is false.
@@ -273,9 +270,8 @@ namespace CopyJoe
 						bool psf = GetAttributeValue(xnode, "ParseSubfolders", "").ToUpper() == "TRUE";
 						bool uf = GetAttributeValue(xnode, "UseFilter", "").ToUpper() == "TRUE";
 						string f = GetAttributeValue(xnode, "Filter", "");
-						// The default of 2 is lost on a failed parse; ks becomes 0.
 						int ks = 2;
-						int.TryParse(GetAttributeValue(xnode, "KindOfSort", ""), out ks);
+						if (!int.TryParse(GetAttributeValue(xnode, "KindOfSort", ""), out ks)) ks = 2;
 						bool a = GetAttributeValue(xnode, "Ascending", "").ToUpper() == "TRUE";
 						bool uttfn = GetAttributeValue(xnode, "UseTemplateForTheFileName", "").ToUpper() == "TRUE";
 						string ttfn = GetAttributeValue(xnode, "TemplateForTheFileName", "");
@@ -283,24 +279,23 @@ namespace CopyJoe
 						string paf = GetAttributeValue(xnode, "PathToArchiveFolder", "");
 						bool ksfa = GetAttributeValue(xnode, "KeepSubfolderStructureForArchive", "").ToUpper() == "TRUE";
 						int c = 1;
-						int.TryParse(GetAttributeValue(xnode, "Counter", ""), out c);
+						if (!int.TryParse(GetAttributeValue(xnode, "Counter", ""), out c)) c = 1;
 						int mm = 0;
 						int.TryParse(GetAttributeValue(xnode, "MonitoringMethod", ""), out mm);
 						int ds = 0;
 						int.TryParse(GetAttributeValue(xnode, "DelaySeconds", ""), out ds);
 						int bs = 1000;
-						int.TryParse(GetAttributeValue(xnode, "BlockSize", ""), out bs);
+						if (!int.TryParse(GetAttributeValue(xnode, "BlockSize", ""), out bs)) bs = 1000;
 						bool si = GetAttributeValue(xnode, "ScanInterval", "").ToUpper() == "TRUE";
 						int ti = 0;
 						int.TryParse(GetAttributeValue(xnode, "TimeInterval", ""), out ti);
 						DateTime sd = DateTime.Now;
-						// A bad or missing ScanDate becomes DateTime.MinValue, not the current
-						// time.
-						DateTime.TryParse(GetAttributeValue(xnode, "ScanDate", ""), out sd);
+						// A bad or missing ScanDate becomes the current time.
+						if (!DateTime.TryParse(GetAttributeValue(xnode, "ScanDate", ""), out sd)) sd = DateTime.Now;
 						string ns = GetAttributeValue(xnode, "NextScan", "");
 						bool d = GetAttributeValue(xnode, "IsDaily", "").ToUpper() == "TRUE";
 						bool w = GetAttributeValue(xnode, "IsWeekly", "").ToUpper() == "TRUE";
-						// Unlike ScanDate, these dates fall back to the current time when missing
+						// Like ScanDate, these dates fall back to the current time when missing
 						// or invalid.
 						DateTime ctf = ToDateTime(GetAttributeValue(xnode, "CreatedFrom", ""),DateTime.Now); ;
 						bool ctff = GetAttributeValue(xnode, "SelectCreatedFrom", "").ToUpper() == "TRUE";
@@ -368,19 +363,19 @@ namespace CopyJoe
 
         public void ReadSettingsFromXML(XmlElement parent)
         {
-            // Only these eight keys are read, each as "" if absent. Add throws if a key is already
-            // in DictionarySettings, so a second call on the same object fails.
+            // Only these eight keys are read, each as "" if absent. A second call on the same object
+            // replaces their values.
             XmlElement settings = parent["settings"];
             if (settings!=null)
             {
-                DictionarySettings.Add("MaxThreads", GetAttributeValue(settings, "MaxThreads",""));
-                DictionarySettings.Add("EndPosition", GetAttributeValue(settings, "EndPosition", ""));
-                DictionarySettings.Add("Lang", GetAttributeValue(settings, "Lang", ""));
-                DictionarySettings.Add("IsUsingLog", GetAttributeValue(settings, "IsUsingLog", ""));
-                DictionarySettings.Add("LogType", GetAttributeValue(settings, "LogType", ""));
-                DictionarySettings.Add("LogFolder", GetAttributeValue(settings, "LogFolder", ""));
-                DictionarySettings.Add("LogName", GetAttributeValue(settings, "LogName", ""));
-                DictionarySettings.Add("StartProgram", GetAttributeValue(settings, "StartProgram", ""));
+                DictionarySettings["MaxThreads"] = GetAttributeValue(settings, "MaxThreads","");
+                DictionarySettings["EndPosition"] = GetAttributeValue(settings, "EndPosition", "");
+                DictionarySettings["Lang"] = GetAttributeValue(settings, "Lang", "");
+                DictionarySettings["IsUsingLog"] = GetAttributeValue(settings, "IsUsingLog", "");
+                DictionarySettings["LogType"] = GetAttributeValue(settings, "LogType", "");
+                DictionarySettings["LogFolder"] = GetAttributeValue(settings, "LogFolder", "");
+                DictionarySettings["LogName"] = GetAttributeValue(settings, "LogName", "");
+                DictionarySettings["StartProgram"] = GetAttributeValue(settings, "StartProgram", "");
             }
         }
 

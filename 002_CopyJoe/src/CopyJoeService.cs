@@ -129,9 +129,10 @@ namespace CopyJoe
 			if (!System.IO.File.Exists(path))
 			{
 				string folder = "";
-				if (!string.IsNullOrEmpty(path) && System.IO.File.Exists(path))
+				string xmlFileName = "CopyJoe.xml";
+				if (!string.IsNullOrEmpty(path))
 				{
-					string xmlFileName = System.IO.Path.GetFileNameWithoutExtension(path);
+					xmlFileName = System.IO.Path.GetFileName(path);
 					folder = System.IO.Path.GetDirectoryName(path);
 				}
 				else
@@ -154,9 +155,9 @@ namespace CopyJoe
 						return "";
 					}
 				}
-				// A path that does not exist is replaced by CopyJoe.xml in the fallback folder.
-				// The file name the caller passed is not kept.
-				path = System.IO.Path.Combine(folder, "CopyJoe.xml");
+				// A path that does not exist yet keeps its folder, now created, and its file name;
+				// without a path it is CopyJoe.xml in the fallback folder.
+				path = System.IO.Path.Combine(folder, xmlFileName);
 			}
 			return path;
 		}
@@ -217,7 +218,8 @@ namespace CopyJoe
 			System.Xml.XmlNodeList nodes = xDoc.GetElementsByTagName("job");
 			foreach (System.Xml.XmlNode node in nodes)
 			{
-				node.Attributes[nameAttribute].Value = value;
+				// A job that lacks the attribute gets it.
+				((System.Xml.XmlElement)node).SetAttribute(nameAttribute, value);
 			}
 			xDoc.Save(pathToXML);
 		}
@@ -476,7 +478,7 @@ namespace CopyJoe
 					dtJobs.Rows.Add(dr);
 				}
 			}
-			// Settings are added to DictionarySettings rather than replacing what is there.
+			// Settings are set in DictionarySettings; keys that the file lacks stay as they are.
 			ReadSettingsFromXML(xDoc.DocumentElement);
 		}
 
@@ -489,15 +491,15 @@ namespace CopyJoe
 			if (el != null)
 			{
 				// Missing attributes are stored as empty strings, so these seven keys are always
-				// present once a settings element is found.
-				DictionarySettings.Add("MaxThreads", GetAttributeValue(el, "MaxThreads", ""));
-				DictionarySettings.Add("EndPosition", GetAttributeValue(el, "EndPosition", ""));
-				DictionarySettings.Add("Lang", GetAttributeValue(el, "Lang", ""));
+				// present once a settings element is found; a second read replaces their values.
+				DictionarySettings["MaxThreads"] = GetAttributeValue(el, "MaxThreads", "");
+				DictionarySettings["EndPosition"] = GetAttributeValue(el, "EndPosition", "");
+				DictionarySettings["Lang"] = GetAttributeValue(el, "Lang", "");
 
-				DictionarySettings.Add("IsUsingLog", GetAttributeValue(el, "IsUsingLog", ""));
-				DictionarySettings.Add("LogType", GetAttributeValue(el, "LogType", ""));
-				DictionarySettings.Add("LogFolder", GetAttributeValue(el, "LogFolder", ""));
-				DictionarySettings.Add("LogName", GetAttributeValue(el, "LogName", ""));
+				DictionarySettings["IsUsingLog"] = GetAttributeValue(el, "IsUsingLog", "");
+				DictionarySettings["LogType"] = GetAttributeValue(el, "LogType", "");
+				DictionarySettings["LogFolder"] = GetAttributeValue(el, "LogFolder", "");
+				DictionarySettings["LogName"] = GetAttributeValue(el, "LogName", "");
 			}
 		}
 

@@ -167,8 +167,11 @@ namespace CopyJoe
         protected override void OnStop()
         {
             // Tells the scheduler loop and each event-monitoring thread to exit at its next check.
-            // The threads are not joined.
-            ShouldStop = true;
+            // The threads are not joined; the lock waits for a save of the scheduler in progress.
+            lock (dtFolders)
+            {
+                ShouldStop = true;
+            }
             Jobs.Stop();
 
             Class_XML classXML = new Class_XML();
@@ -265,9 +268,8 @@ namespace CopyJoe
                 }
 
                 // The 2 s sleep here plus the 10 s sleep at the end gives about a 12 s cycle. This
-                // is shorter than a minute, so minute-level matches are not missed, but the same
-                // minute can match twice. For example, a 10:00 daily scan can trigger at 10:00:03
-                // and again at 10:00:15.
+                // is shorter than a minute, so minute-level matches are not missed; a job whose
+                // PreviousScan already lies in the current minute is not matched again.
                 Thread.Sleep(2000);
                 // A stop during this sleep must not write the scan states back after OnStop reset them.
                 if (ShouldStop)
@@ -317,7 +319,7 @@ namespace CopyJoe
                         {
                             DateTime ScanDate = DateTime.Now;
                             bool b = DateTime.TryParse(dr["ScanDate"].ToString(), out ScanDate);
-                            if (b)
+                            if (b && !(IsDateTime && PreviousTime.ToString("dd.MM.yyyy HH:mm") == TimeNow.ToString("dd.MM.yyyy HH:mm")))
                             {
                                 string ScanDate_ = ScanDate.ToString("dd.MM.yyyy HH:mm");
 
@@ -361,7 +363,14 @@ namespace CopyJoe
                     dt.AcceptChanges();
                     if (dt.Rows.Count > 0)
                     {
-                        Jobs.CreateJobs(dt);
+                        // OnStop sets ShouldStop under this lock before it stops the dispatcher.
+                        lock (dtFolders)
+                        {
+                            if (!ShouldStop)
+                            {
+                                Jobs.CreateJobs(dt);
+                            }
+                        }
 
                         // The folder-clearing jobs for scheduled folders are queued on a separate
                         // thread, so the scheduler loop is not held up.
@@ -372,9 +381,16 @@ namespace CopyJoe
 
                 Class_XML classXML = new Class_XML();
                 // Persists PreviousScan and NextScan every cycle, so the schedule survives a
-                // restart.
+                // restart. No save follows OnStop's write of the counters and scan states.
                 classXML.dtJobs = dtFolders.Copy();
-                classXML.UpdateXml(path_XML);
+                lock (dtFolders)
+                {
+                    if (ShouldStop)
+                    {
+                        break;
+                    }
+                    classXML.UpdateXml(path_XML);
+                }
                 Thread.Sleep(10000);
             }
 

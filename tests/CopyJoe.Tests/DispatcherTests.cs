@@ -23,7 +23,8 @@ namespace CopyJoe.Tests
             string dir = TempFolder("in");
             File.WriteAllText(Path.Combine(dir, "in", "a.txt"), "a");
             string log = Path.Combine(dir, "log", "Log.txt");
-            Dispatcher dispatcher = Run(Table(Job("1", "job", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "Counter", "7",
+            // No filter (UseFilter off, no masks): every file is taken.
+            Dispatcher dispatcher = Run(Table(Job("1", "job", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "Filter", "", "Counter", "7",
                 "UseTemplateForTheFileName", "True", "TemplateForTheFileName", "%COUNTER%_%JOB_NAME%_%ORIGNAME%.%ORIGEXT%")), 0, log);
             try
             {
@@ -42,7 +43,7 @@ namespace CopyJoe.Tests
             string dir = TempFolder("in");
             foreach (string name in new[] { "a.txt", "b.log", "c.txt", "d.doc", "old.txt" }) File.WriteAllText(Path.Combine(dir, "in", name), name);
             File.SetLastWriteTime(Path.Combine(dir, "in", "old.txt"), DateTime.Now.AddDays(-2));
-            Dispatcher dispatcher = Run(Table(Job("1", "job", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "Filter", "*.txt, *.log",
+            Dispatcher dispatcher = Run(Table(Job("1", "job", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "UseFilter", "True", "Filter", "*.txt, *.log",
                 "KindOfSort", "1", "Ascending", "False", "SelectModifiedFrom", "True", "ModifiedFrom", DateTime.Now.AddDays(-1).ToString(),
                 "UseTemplateForTheFileName", "True", "TemplateForTheFileName", "%COUNTER%_%ORIGNAME%")), 0, "");
             try
@@ -65,7 +66,10 @@ namespace CopyJoe.Tests
             File.SetAttributes(readOnly, FileAttributes.ReadOnly);
             File.WriteAllText(Path.Combine(dir, "in", "w.txt"), "w");
             string log = Path.Combine(dir, "Log.txt");
-            Dispatcher dispatcher = Run(Table(Job("1", "job", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "PathToErrorsFolder", Path.Combine(dir, "errors"))), logType, log);
+            // A log named without a folder is written in the current folder.
+            string current = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(dir);
+            Dispatcher dispatcher = Run(Table(Job("1", "job", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "PathToErrorsFolder", Path.Combine(dir, "errors"))), logType, "Log.txt");
             try
             {
                 WaitUntil(() => Directory.GetFiles(Path.Combine(dir, "in")).Length == 0);
@@ -77,7 +81,20 @@ namespace CopyJoe.Tests
                 Assert.Equal(logType == 1, lines.Any(l => l.Contains("Plik jest tylko do odczytu: " + readOnly)));
                 Assert.Equal(logType == 2, lines.Any(l => l.Contains("Skopiowany plik: " + Path.Combine(dir, "in", "w.txt"))));
             }
-            finally { dispatcher.Stop(); }
+            finally { dispatcher.Stop(); Directory.SetCurrentDirectory(current); }
+        }
+
+        [Fact]
+        public void ThreadCountRaisedWhileRunningLeavesTheRunningWorkersToStopCleanly()
+        {
+            string dir = TempFolder("in");
+            File.WriteAllText(Path.Combine(dir, "in", "a.txt"), "a");
+            Dispatcher dispatcher = Run(Table(Job("1", "job", Path.Combine(dir, "in"), Path.Combine(dir, "out"))), 0, "");
+            dispatcher.numThreads = 3;
+            WaitUntil(() => File.Exists(Path.Combine(dir, "out", "a.txt")));
+            // The collecting thread waits for the one worker it started, not for three.
+            dispatcher.Stop();
+            Assert.False(dispatcher.GetShouldStop);
         }
 
         [Fact]

@@ -4,8 +4,10 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Microsoft.Win32;
 using Xunit;
 using static CopyJoe.Tests.Helpers;
 
@@ -182,6 +184,10 @@ namespace CopyJoe.Tests
                     Assert.Equal(new[] { "first" }, form.dtJobs.AsEnumerable().Select(r => r["JobName"]));
                     Assert.Equal(new[] { "first" }, Column(form, "JobName"));
                     Assert.Equal(new[] { "Delete the selected job?", "Delete the selected job?" }, messages);
+                    // The grid shows what is edited after the delete.
+                    Answer(f => f is JobSettingsForm, f => { Field<TextBox>(f, "txtJobName").Text = "edited"; Field<Button>(f, "btnOK").PerformClick(); });
+                    Click(form, "btnEdit_Click");
+                    Assert.Equal(new[] { "edited" }, Column(form, "JobName"));
                 }
             });
         }
@@ -234,6 +240,32 @@ namespace CopyJoe.Tests
         }
 
         [Fact]
+        public void StartRunsADailyJobOnceInItsMinute()
+        {
+            while (DateTime.Now.Second > 45) Thread.Sleep(500);
+            string dir = TempFolder("in");
+            File.WriteAllText(Path.Combine(dir, "in", "a.txt"), "a");
+            WriteSettings(null, Job("1", "daily", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "ScanInterval", "False", "IsDaily", "True",
+                "ScanDate", DateTime.Now.ToString()));
+            OnUiThread(() =>
+            {
+                using (MainForm form = Open())
+                {
+                    Click(form, "button_Start_Click");
+                    try
+                    {
+                        WaitUntil(() => File.Exists(Path.Combine(dir, "out", "a.txt")));
+                        File.WriteAllText(Path.Combine(dir, "in", "b.txt"), "b");
+                        DateTime until = DateTime.Now.AddSeconds(4);
+                        WaitUntil(() => DateTime.Now > until);
+                        Assert.True(File.Exists(Path.Combine(dir, "in", "b.txt")));
+                    }
+                    finally { Click(form, "button_Stop_Click"); }
+                }
+            });
+        }
+
+        [Fact]
         public void StopTakesTheCountersBackAndResetsTheScanStatesInTheFile()
         {
             string dir = TempFolder("in");
@@ -264,6 +296,8 @@ namespace CopyJoe.Tests
         public void SettingsStoresMaxThreadsOnOkAndKeepsItOnCancel()
         {
             TwoJobs(new Dictionary<string, string> { { "MaxThreads", "3" } });
+            // The log settings are taken from the program's registry key.
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\CopyJoe")) key.SetValue("LogName", "Journal");
             OnUiThread(() =>
             {
                 using (MainForm form = Open())
@@ -281,6 +315,7 @@ namespace CopyJoe.Tests
                     Assert.Equal(3, shown);
                     Assert.True(dialog.IsDisposed);
                     WaitUntil(() => XDocument.Load(SettingsPath).Root.Element("settings").Attribute("MaxThreads").Value == "7");
+                    Assert.Equal("Journal", XDocument.Load(SettingsPath).Root.Element("settings").Attribute("LogName").Value);
                     Answer(f => f is Form_Settings, f =>
                     {
                         Field<NumericUpDown>(f, "numMaxThreads").Value = 9;
@@ -290,6 +325,7 @@ namespace CopyJoe.Tests
                     Assert.Equal(7, form.MaxThreads);
                 }
             });
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\CopyJoe")) key.DeleteValue("LogName");
         }
 
         [Fact]
@@ -350,6 +386,22 @@ namespace CopyJoe.Tests
                     finally { Click(form, "button_Stop_Click"); }
                 }
             });
+        }
+
+        [Fact]
+        public void SettingsFileKeepsDefaultsCanBeReadTwiceAndGetsMissingAttributes()
+        {
+            WriteSettings(new Dictionary<string, string> { { "MaxThreads", "4" } }, Job("1", "job", "/a", "/b", "BlockSize", ""));
+            XDocument doc = XDocument.Load(SettingsPath);
+            doc.Root.Element("job").Attribute("PreviousScan").Remove();
+            doc.Save(SettingsPath);
+            XML xml = new XML { dtJobs = Table(Job("0", "", "", "")).Clone() };
+            xml.ReadXml(SettingsPath);
+            xml.ReadXml(SettingsPath);
+            Assert.Equal("4", xml.DictionarySettings["MaxThreads"]);
+            Assert.Equal("1000", xml.dtJobs.Rows[0]["BlockSize"]);
+            xml.SetAttributeGroup("PreviousScan", "", SettingsPath);
+            Assert.Equal("", XDocument.Load(SettingsPath).Root.Element("job").Attribute("PreviousScan").Value);
         }
 
         [Fact]

@@ -1,6 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml.Linq;
 using Xunit;
 using static CopyJoe.Tests.Helpers;
@@ -67,6 +70,40 @@ namespace CopyJoe.Tests
                 Assert.Equal("Missing", Attribute(job, "NextScan"));
                 Assert.Equal("", Attribute(job, "PreviousScan"));
             }
+        }
+
+        [Fact]
+        public void DailyJobRunsOnceInItsMinute()
+        {
+            // Two scheduler cycles, about 12 s apart, must fall into the job's minute.
+            while (DateTime.Now.Second > 30) Thread.Sleep(500);
+            string dir = TempFolder("in");
+            File.WriteAllText(Path.Combine(dir, "in", "a.txt"), "a");
+            WriteSettings(null, Job("1", "daily", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "ScanInterval", "False", "IsDaily", "True",
+                "ScanDate", DateTime.Now.ToString()));
+            ServiceCopyJoe service = new ServiceCopyJoe();
+            Call(service, "OnStart", new object[] { new string[0] });
+            try
+            {
+                WaitUntil(() => File.Exists(Path.Combine(dir, "out", "a.txt")));
+                File.WriteAllText(Path.Combine(dir, "in", "b.txt"), "b");
+                Thread.Sleep(15000);
+                Assert.True(File.Exists(Path.Combine(dir, "in", "b.txt")));
+            }
+            finally { Call(service, "OnStop"); }
+        }
+
+        [Fact]
+        public void SettingsClassReadsTheFileTwiceAndWritesANewFileWhereItIsTold()
+        {
+            WriteSettings(new Dictionary<string, string> { { "MaxThreads", "4" } }, Job("1", "job", "/a", "/b"));
+            Class_XML xml = new Class_XML { dtJobs = Table(Job("0", "", "", "")).Clone() };
+            xml.ReadXml(SettingsPath);
+            xml.ReadXml(SettingsPath);
+            Assert.Equal("4", xml.DictionarySettings["MaxThreads"]);
+            string file = Path.Combine(TempFolder(), "chosen", "jobs.xml");
+            xml.WriteXml(file);
+            Assert.Equal("job", XDocument.Load(file).Root.Element("job").Attribute("JobName").Value);
         }
     }
 }

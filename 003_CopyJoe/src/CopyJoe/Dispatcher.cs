@@ -140,9 +140,10 @@ namespace CopyJoe
         private void ColectFiles()
         {
             // numThreads is read once here; changing it afterwards doesn't affect running workers.
-            Thread[] threads = new Thread[numThreads];
+            int count = numThreads;
+            Thread[] threads = new Thread[count];
             //запуск потока, управляющего рабочими потоками
-            for (int i = 0; i < numThreads; i++)
+            for (int i = 0; i < count; i++)
             {
                 threads[i] = new Thread(ProcessJobs);
                 //считывание текущих значений времени и языка из основного потока
@@ -158,7 +159,7 @@ namespace CopyJoe
                 // workers have exited.
                 Boolean finished = true;
                 //если все его рабочие потоки остановились, то сообщить об этом остальным процессам
-                for (int i = 0; i < numThreads; i++)
+                for (int i = 0; i < count; i++)
                 {
                     if (threads[i].IsAlive)
                     {
@@ -233,13 +234,18 @@ namespace CopyJoe
                     {
                         // Add throws for a repeated job name; the exception is swallowed so the
                         // counter keeps its running value rather than the configured start.
-                        counters.Add(JobName, Counter); //установка начального значения счетчика для текущиего задания
+                        // Workers take counters under the same lock.
+                        lock (counters)
+                        {
+                            counters.Add(JobName, Counter); //установка начального значения счетчика для текущиего задания
+                        }
 
                     }
                     catch { } //если задание уже есть - игнорирует без ошибки
 
                     //обрабатывается сразу же несколько фильтров
-                    String[] filtArray = filters.Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    // Without UseFilter every file is taken, as the event and block path does.
+                    String[] filtArray = (useFilter ? filters : "*.*").Split(new Char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
                     String template = null; //для создания шаблонов
                     if (UseTemplateForTheFileName) //если используется шаблон имени
@@ -336,7 +342,10 @@ namespace CopyJoe
             try
             {
                 //установка соответствующего значения счетчика
-                counters.Add(JobName, Counter);
+                lock (counters)
+                {
+                    counters.Add(JobName, Counter);
+                }
 
             }
             catch { } /*ничего не происходит если задание уже существует*/
@@ -591,9 +600,13 @@ namespace CopyJoe
                     else if (j.CountAttempts < j.MaxAttempts)
                     {
                         // Uses the dictionary entry, which is j itself unless CreateJobs replaced
-                        // nothing; the wait is in seconds.
-                        jobs[j.FilePath].AllowedStartTime = DateTime.Now.AddSeconds(j.WaitingTime);
-                        jobs[j.FilePath].CountAttempts = j.CountAttempts;
+                        // nothing; the wait is in seconds. CreateJobs writes the dictionary under
+                        // the same lock.
+                        lock (jobs)
+                        {
+                            jobs[j.FilePath].AllowedStartTime = DateTime.Now.AddSeconds(j.WaitingTime);
+                            jobs[j.FilePath].CountAttempts = j.CountAttempts;
+                        }
                     }
 
                     // Cleared last so no other worker picks the job up while its outcome is still

@@ -24,10 +24,9 @@ namespace CopyJoe
                 // - проверка доступности файла на запись
 
                 String currentDir = Path.GetDirectoryName(pathLog);
-                // Path.GetDirectoryName returns an empty string for a bare file name, and
-                // Directory.Exists of that is false, so CreateDirectory is tried with an empty
-                // path and throws, dropping the record.
-                if (!Directory.Exists(currentDir))
+                // Path.GetDirectoryName returns an empty string for a bare file name; such a log
+                // is written in the current folder, with no directory to create.
+                if (currentDir != "" && !Directory.Exists(currentDir))
                 {
                     //если определенные каталоги не найдены, 
                     //то их следует создать
