@@ -89,12 +89,16 @@ namespace CopyJoe.Tests
         {
             string dir = TempFolder("in");
             File.WriteAllText(Path.Combine(dir, "in", "a.txt"), "a");
+            Exception thrown = null;
+            UnhandledExceptionEventHandler record = (s, e) => thrown = (Exception)e.ExceptionObject;
+            AppDomain.CurrentDomain.UnhandledException += record;
             Dispatcher dispatcher = Run(Table(Job("1", "job", Path.Combine(dir, "in"), Path.Combine(dir, "out"))), 0, "");
-            dispatcher.numThreads = 3;
             WaitUntil(() => File.Exists(Path.Combine(dir, "out", "a.txt")));
+            dispatcher.numThreads = 3;
             // The collecting thread waits for the one worker it started, not for three.
             dispatcher.Stop();
-            Assert.False(dispatcher.GetShouldStop);
+            AppDomain.CurrentDomain.UnhandledException -= record;
+            Assert.Null(thrown);
         }
 
         [Fact]
