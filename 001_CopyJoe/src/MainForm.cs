@@ -1528,7 +1528,7 @@ namespace CopyJoe
                             bool parseDate = DateTime.TryParse(row["ScanDate"].ToString(), out dScanDate);
                             // A job whose PreviousScan already lies in this minute is not run again
                             // in it.
-                            if (parseDate && !(!res && prevTime.ToString("dd.MM.yyyy HH:mm") == currentTime.ToString("dd.MM.yyyy HH:mm")))
+                            if (parseDate && (res || prevTime.ToString("dd.MM.yyyy HH:mm") != currentTime.ToString("dd.MM.yyyy HH:mm")))
                             {
                                 // A one-time job matches only when date, hour and minute equal
                                 // now; its next scan is then "Never".

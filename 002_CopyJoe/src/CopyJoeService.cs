@@ -478,7 +478,7 @@ namespace CopyJoe
 					dtJobs.Rows.Add(dr);
 				}
 			}
-			// Settings are set in DictionarySettings; keys that the file lacks stay as they are.
+			// The settings replace the values of the same keys in DictionarySettings.
 			ReadSettingsFromXML(xDoc.DocumentElement);
 		}
 

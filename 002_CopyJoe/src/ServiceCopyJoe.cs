@@ -319,7 +319,7 @@ namespace CopyJoe
                         {
                             DateTime ScanDate = DateTime.Now;
                             bool b = DateTime.TryParse(dr["ScanDate"].ToString(), out ScanDate);
-                            if (b && !(IsDateTime && PreviousTime.ToString("dd.MM.yyyy HH:mm") == TimeNow.ToString("dd.MM.yyyy HH:mm")))
+                            if (b && (!IsDateTime || PreviousTime.ToString("dd.MM.yyyy HH:mm") != TimeNow.ToString("dd.MM.yyyy HH:mm")))
                             {
                                 string ScanDate_ = ScanDate.ToString("dd.MM.yyyy HH:mm");
 
