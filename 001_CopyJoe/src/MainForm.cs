@@ -1619,9 +1619,9 @@ namespace CopyJoe
                     }
                 }
 
-                var noWaitingForTheResultTask = Task.Factory.StartNew(() =>
-                    DataTableToBindingSource(ref BindingSource_Folders, ref dtJobs)
-                );
+                // Both callers run on the UI thread. From the constructor this is the first
+                // binding, so it is made here and not on a pool task that Load would race.
+                DataTableToBindingSource(ref BindingSource_Folders, ref dtJobs);
 
                 if (ShouldStop) { break; }
                 System.Threading.Thread.Sleep(5000);
