@@ -1464,12 +1464,13 @@ namespace CopyJoe
         /// </summary>
         private void MonitoringFolderTime()
         {
-            // Each pass runs about once per second until Stop or close sets the flag.
+            // Each pass runs about once per second until Stop or close sets the flag. The flag is
+            // checked after the pause, so no pass starts once Stop or close has begun.
             while (true)
             {
-                if (ShouldStop) { break; }
-
                 Thread.Sleep(1000);
+
+                if (ShouldStop) { break; }
 
                 var monitoringFolders = from row in dtJobs.AsEnumerable()
                                         where ToBool(row["CheckForScan"].ToString()) && ToInt(row["MonitoringMethod"].ToString()) == 0
