@@ -64,6 +64,16 @@ namespace CopyJoe.Tests
             xml.WriteXml(SettingsPath);
         }
 
+        /// <summary>A daily job due this minute, with a.txt in its input folder; returns the job's folder.</summary>
+        public static string DailyJobDueNow()
+        {
+            string dir = TempFolder("in");
+            File.WriteAllText(Path.Combine(dir, "in", "a.txt"), "a");
+            WriteSettings(null, Job("1", "daily", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "ScanInterval", "False", "IsDaily", "True",
+                "ScanDate", DateTime.Now.ToString()));
+            return dir;
+        }
+
         public static void WaitUntil(Func<bool> done, int seconds = 30)
         {
             DateTime until = DateTime.Now.AddSeconds(seconds);

@@ -243,10 +243,7 @@ namespace CopyJoe.Tests
         public void StartRunsADailyJobOnceInItsMinute()
         {
             while (DateTime.Now.Second > 45) Thread.Sleep(500);
-            string dir = TempFolder("in");
-            File.WriteAllText(Path.Combine(dir, "in", "a.txt"), "a");
-            WriteSettings(null, Job("1", "daily", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "ScanInterval", "False", "IsDaily", "True",
-                "ScanDate", DateTime.Now.ToString()));
+            string dir = DailyJobDueNow();
             OnUiThread(() =>
             {
                 using (MainForm form = Open())

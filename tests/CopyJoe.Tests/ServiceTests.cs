@@ -77,10 +77,7 @@ namespace CopyJoe.Tests
         {
             // Two scheduler cycles, about 12 s apart, must fall into the job's minute.
             while (DateTime.Now.Second > 30) Thread.Sleep(500);
-            string dir = TempFolder("in");
-            File.WriteAllText(Path.Combine(dir, "in", "a.txt"), "a");
-            WriteSettings(null, Job("1", "daily", Path.Combine(dir, "in"), Path.Combine(dir, "out"), "ScanInterval", "False", "IsDaily", "True",
-                "ScanDate", DateTime.Now.ToString()));
+            string dir = DailyJobDueNow();
             ServiceCopyJoe service = new ServiceCopyJoe();
             Call(service, "OnStart", new object[] { new string[0] });
             try
