@@ -104,7 +104,7 @@ namespace CopyJoe
         //запуск распредилителя заданий
         public void Start()
         {
-            collectFilesThread = new Thread(ColectFiles);
+            collectFilesThread = new Thread(CollectFiles);
             // Copies the caller's culture so resource strings and date formats match the starting
             // thread.
             collectFilesThread.CurrentCulture = Thread.CurrentThread.CurrentCulture;
@@ -137,7 +137,7 @@ namespace CopyJoe
 
 
         //собирает файлы для дальнейшей работы с ними
-        private void ColectFiles()
+        private void CollectFiles()
         {
             // numThreads is read once here; changing it afterwards doesn't affect running workers.
             int count = numThreads;
@@ -257,10 +257,10 @@ namespace CopyJoe
                     List<Job> List = new List<Job>();
 
                     //для каждого фильтра из списка
-                    foreach (String K in filtArray)
+                    foreach (String mask in filtArray)
                     {
                         //найденные файлы добавляются в List
-                       AddFilesToList(JobName, ref List, inputFolder, KeepSubfolderStructure, pathToOutputFolder, K.Trim(), processSubfolders, useArchiveFolder, pathArchiveFolder, KeepSubfolderStructureForArchive, UseTemplateForTheFileName, template, pathToErrorsFolder, MaxAttempts, WaitingTime);
+                       AddFilesToList(JobName, ref List, inputFolder, KeepSubfolderStructure, pathToOutputFolder, mask.Trim(), processSubfolders, useArchiveFolder, pathArchiveFolder, KeepSubfolderStructureForArchive, UseTemplateForTheFileName, template, pathToErrorsFolder, MaxAttempts, WaitingTime);
                     }
                         // Filtering and sorting apply to the combined result of all masks; a file
                         // matching two masks appears twice in the list.
@@ -445,11 +445,11 @@ namespace CopyJoe
                 if (SelectCreatedFrom || SelectCreatedTo) //если таймфрейм установлен
                 {
                     //у времени создания файла отбрасываются секунды для сравнения
-                    DateTime FileCreatedFrom = File.GetCreationTime(List[i].FilePath);
-                    FileCreatedFrom = new DateTime(FileCreatedFrom.Year, FileCreatedFrom.Month,
-                                                   FileCreatedFrom.Day, FileCreatedFrom.Hour,
-                                                   FileCreatedFrom.Minute, 0);
-                    if (SelectCreatedFrom && DateTime.Compare(FileCreatedFrom, CreatedFrom) < 0)
+                    DateTime FileCreated = File.GetCreationTime(List[i].FilePath);
+                    FileCreated = new DateTime(FileCreated.Year, FileCreated.Month,
+                                               FileCreated.Day, FileCreated.Hour,
+                                               FileCreated.Minute, 0);
+                    if (SelectCreatedFrom && DateTime.Compare(FileCreated, CreatedFrom) < 0)
                     {
                         // Removing shifts the next item into index i, so i is stepped back before
                         // continuing.
@@ -457,7 +457,7 @@ namespace CopyJoe
                         i--;
                         continue;
                     }
-                    if (SelectCreatedTo && DateTime.Compare(FileCreatedFrom ,CreatedTo) > 0)
+                    if (SelectCreatedTo && DateTime.Compare(FileCreated ,CreatedTo) > 0)
                     {
                         List.RemoveAt(i);//удаление
                         i--;
@@ -467,17 +467,17 @@ namespace CopyJoe
                 if (SelectModifiedFrom || SelectModifiedTo)
                 {
                     //проделывается аналогичный шаг с датой модифицирования файла
-                    DateTime FileModifiedTo = File.GetLastWriteTime(List[i].FilePath);
-                    FileModifiedTo = new DateTime(FileModifiedTo.Year, FileModifiedTo.Month,
-                                                   FileModifiedTo.Day, FileModifiedTo.Hour,
-                                                   FileModifiedTo.Minute, 0);
-                    if (SelectModifiedFrom && DateTime.Compare(FileModifiedTo, ModifiedFrom) < 0)
+                    DateTime FileModified = File.GetLastWriteTime(List[i].FilePath);
+                    FileModified = new DateTime(FileModified.Year, FileModified.Month,
+                                                FileModified.Day, FileModified.Hour,
+                                                FileModified.Minute, 0);
+                    if (SelectModifiedFrom && DateTime.Compare(FileModified, ModifiedFrom) < 0)
                     {
                         List.RemoveAt(i);//удаление
                         i--;
                         continue;
                     }
-                    if (SelectModifiedTo && DateTime.Compare(FileModifiedTo, ModifiedTo) > 0)
+                    if (SelectModifiedTo && DateTime.Compare(FileModified, ModifiedTo) > 0)
                     {
                         List.RemoveAt(i);//удаление
                         i--;
@@ -628,8 +628,7 @@ namespace CopyJoe
                         String err = "[" + DateTime.Now.ToString() + "]; #" + job.ID +
                                      "; " + job.Error +": " + job.FilePath; //формирование строки информации согласно формату
                         errors.Add(err); //добавление ошибки в лог
-                        Log lg = new Log(); //создание экземпляра класса для работы с лог-файлом
-                        lg.AddRecord(LogPath, err);
+                        new Log().AddRecord(LogPath, err); //запись в лог-файл
                         // Clearing Error also increments CountAttempts through the Job setter.
                         job.Error = ""; //очистка ошибки
                     }
@@ -650,8 +649,7 @@ namespace CopyJoe
                     lock(errors)
                     {
                         errors.Add(err);
-                        Log lg = new Log();
-                        lg.AddRecord(LogPath, err);
+                        new Log().AddRecord(LogPath, err);
                     }
                 }
             }

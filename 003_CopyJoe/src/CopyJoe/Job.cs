@@ -226,18 +226,17 @@ namespace CopyJoe
         private bool IsFileReadOnly(string filePath)
         {
             //Этот метод проверяет Read-only свойство файла
-            FileInfo FI = new FileInfo(filePath);
-            return FI.IsReadOnly;
+            return new FileInfo(filePath).IsReadOnly;
         }//проверка файла на Read-only
     
         //обработка одного шага в задании
         internal void ProcessOneStep()
         {
             //если отсутствует шаблон
-            string NewName = CurrentFileName;
+            string newName = CurrentFileName;
             // The name is rebuilt on every step, so %DATE%/%TIME% follow the time of the current
             // attempt.
-            if (!String.IsNullOrWhiteSpace(Template)) NewName = this.NewName(NewName, Template, true); //формирование имени файла в соответствии с шаблоном
+            if (!String.IsNullOrWhiteSpace(Template)) newName = NewName(newName, Template, true); //формирование имени файла в соответствии с шаблоном
 
             //если выполняемая операция соответствует первому шагу
             if (Status == jobStatus.collected)
@@ -305,12 +304,12 @@ namespace CopyJoe
                             {
                                 if (!Directory.Exists(PathToOutputFolder)) Directory.CreateDirectory(PathToOutputFolder);
                                 // Overwrites an existing output file with the same templated name.
-                                File.Copy(FilePath, Path.Combine(PathToOutputFolder, NewName), true);
+                                File.Copy(FilePath, Path.Combine(PathToOutputFolder, newName), true);
                                 Status = jobStatus.copied;
                                 // Each successful stage resets the attempt count so later stages
                                 // get their full MaxAttempts.
                                 CountAttempts = 0;
-                                AddEvent(JobsDispatcher.Properties.Resources.eventCopied + ": " + FilePath + " ---> " + Path.Combine(PathToOutputFolder, NewName));
+                                AddEvent(JobsDispatcher.Properties.Resources.eventCopied + ": " + FilePath + " ---> " + Path.Combine(PathToOutputFolder, newName));
                             }
                             catch (Exception e)
                             {

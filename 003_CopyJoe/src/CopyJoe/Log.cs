@@ -15,7 +15,7 @@ namespace CopyJoe
         {
             // Stays true unless creating the directory fails; only then is the record dropped
             // silently.
-            Boolean flag = true;
+            Boolean folderReady = true;
             //проверка возможности добавления записи
             //если передана непустая строка
             if (!String.IsNullOrWhiteSpace(pathLog))
@@ -38,12 +38,12 @@ namespace CopyJoe
                     {
                         //если невозможно создать каталоги, 
                         //данные не могут быть добавлены
-                        flag = false;
+                        folderReady = false;
                     }
                 }
 
                 // Errors from the write itself are not caught here and propagate to the caller.
-                if (flag)
+                if (folderReady)
                 {
                     //если файл существует, все данные записываются в конец файла
                     if (File.Exists(pathLog))
