@@ -11,8 +11,7 @@ namespace CopyJoe
         public void AddRecord(string JobName, string pathLog, string error)
         {
 
-            // Despite the name, true means the folder is usable.
-            bool problem = true;
+            bool folderReady = true;
 
             if (!string.IsNullOrWhiteSpace(pathLog))
             {
@@ -21,15 +20,15 @@ namespace CopyJoe
                     //создаем каталог, если задание запущено первый раз
                     try
                     {
-                        DirectoryInfo dirInfo = Directory.CreateDirectory(pathLog);
+                        Directory.CreateDirectory(pathLog);
                     }
                     catch
                     {
-                        problem = false;
+                        folderReady = false;
                     }
                 }
 
-                if (problem == true)
+                if (folderReady)
                 {
                     string sPath = pathLog + "\\Log.txt";
 

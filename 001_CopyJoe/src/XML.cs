@@ -73,7 +73,7 @@ namespace CopyJoe
             {
                 try
                 {
-                    DirectoryInfo dirInfoCat = Directory.CreateDirectory(Directoryname);
+                    Directory.CreateDirectory(Directoryname);
                 }
                 catch
                 {
@@ -109,8 +109,8 @@ namespace CopyJoe
             XmlDocument xmlD = new XmlDocument();
 
             //5. Создание корня дерева элементов- файла XML
-            XmlElement sampleElement = xmlD.CreateElement("JOBS");
-            xmlD.AppendChild(sampleElement);
+            XmlElement elRoot = xmlD.CreateElement("JOBS");
+            xmlD.AppendChild(elRoot);
 
             //6. Добавление элементов в главный узел XML- файла
             if (dtJobs!=null)
@@ -118,10 +118,10 @@ namespace CopyJoe
             {
                 foreach (DataRow dr in dtJobs.Rows)
                 {
-                    SaveJobToXML(sampleElement, dr);
+                    SaveJobToXML(elRoot, dr);
                 }
             }
-            SaveSettingsToXML(sampleElement);
+            SaveSettingsToXML(elRoot);
 
             //7. Сохранение файла XML в каталоге
             xmlD.Save(path);
@@ -215,8 +215,8 @@ namespace CopyJoe
             xDoc.AppendChild(groupElement);
 
             // Поиск и изменение атрибута
-            XmlNodeList employeeNodes = xDoc.GetElementsByTagName("job");
-            foreach (XmlNode node in employeeNodes)
+            XmlNodeList jobNodes = xDoc.GetElementsByTagName("job");
+            foreach (XmlNode node in jobNodes)
             {
                 ((XmlElement)node).SetAttribute(nameAttribute, value);
             }
@@ -253,103 +253,103 @@ namespace CopyJoe
                 {
                     //Если в XML- файле нет элемента JOB то не будет добавлен, 
                     //т.е. будут добавлены только записи определённые пользователем программы (не зависят от значений по умолчанию в данном цикле)
-                    if (xnode.Name.ToString() == "job")
+                    if (xnode.Name == "job")
                     {
-                        int idd = 0;
+                        int iID = 0;
                         // Missing or non-numeric numbers become 0 unless a default is given below.
-                        int.TryParse(GetAttributeValue(xnode, "ID", ""), out idd);
+                        int.TryParse(GetAttributeValue(xnode, "ID", ""), out iID);
 						// Boolean attributes are true only for "true" in any case; anything else,
 						// including missing, is false.
-						bool cfs = GetAttributeValue(xnode, "CheckForScan", "").ToUpper() == "TRUE";
-						string jn = GetAttributeValue(xnode, "JobName", "");
-						string iptf = GetAttributeValue(xnode, "PathToInputFolder", "");
-                        bool iksf = GetAttributeValue(xnode, "KeepSubfolderStructure", "").ToUpper() == "TRUE";
-						bool dfs = GetAttributeValue(xnode, "DeleteFolderStructure", "").ToUpper() == "TRUE";
-						string potf = GetAttributeValue(xnode, "PathToOutputFolder", "");
-						string petf = GetAttributeValue(xnode, "PathToErrorsFolder", "");
-						bool psf = GetAttributeValue(xnode, "ParseSubfolders", "").ToUpper() == "TRUE";
-						bool uf = GetAttributeValue(xnode, "UseFilter", "").ToUpper() == "TRUE";
-						string f = GetAttributeValue(xnode, "Filter", "");
-						int ks = 2;
-						if (!int.TryParse(GetAttributeValue(xnode, "KindOfSort", ""), out ks)) ks = 2;
-						bool a = GetAttributeValue(xnode, "Ascending", "").ToUpper() == "TRUE";
-						bool uttfn = GetAttributeValue(xnode, "UseTemplateForTheFileName", "").ToUpper() == "TRUE";
-						string ttfn = GetAttributeValue(xnode, "TemplateForTheFileName", "");
-						bool uaf = GetAttributeValue(xnode, "UseArchiveFolder", "").ToUpper() == "TRUE";
-						string paf = GetAttributeValue(xnode, "PathToArchiveFolder", "");
-						bool ksfa = GetAttributeValue(xnode, "KeepSubfolderStructureForArchive", "").ToUpper() == "TRUE";
-						int c = 1;
-						if (!int.TryParse(GetAttributeValue(xnode, "Counter", ""), out c)) c = 1;
-						int mm = 0;
-						int.TryParse(GetAttributeValue(xnode, "MonitoringMethod", ""), out mm);
-						int ds = 0;
-						int.TryParse(GetAttributeValue(xnode, "DelaySeconds", ""), out ds);
-						int bs = 1000;
-						if (!int.TryParse(GetAttributeValue(xnode, "BlockSize", ""), out bs)) bs = 1000;
-						bool si = GetAttributeValue(xnode, "ScanInterval", "").ToUpper() == "TRUE";
-						int ti = 0;
-						int.TryParse(GetAttributeValue(xnode, "TimeInterval", ""), out ti);
-						DateTime sd = DateTime.Now;
+						bool iCheckForScan = GetAttributeValue(xnode, "CheckForScan", "").ToUpper() == "TRUE";
+						string iJobName = GetAttributeValue(xnode, "JobName", "");
+						string iPathToInputFolder = GetAttributeValue(xnode, "PathToInputFolder", "");
+                        bool iKeepSubfolderStructure = GetAttributeValue(xnode, "KeepSubfolderStructure", "").ToUpper() == "TRUE";
+						bool iDeleteFolderStructure = GetAttributeValue(xnode, "DeleteFolderStructure", "").ToUpper() == "TRUE";
+						string iPathToOutputFolder = GetAttributeValue(xnode, "PathToOutputFolder", "");
+						string iPathToErrorsFolder = GetAttributeValue(xnode, "PathToErrorsFolder", "");
+						bool iParseSubfolders = GetAttributeValue(xnode, "ParseSubfolders", "").ToUpper() == "TRUE";
+						bool iUseFilter = GetAttributeValue(xnode, "UseFilter", "").ToUpper() == "TRUE";
+						string iFilter = GetAttributeValue(xnode, "Filter", "");
+						int iKindOfSort = 2;
+						if (!int.TryParse(GetAttributeValue(xnode, "KindOfSort", ""), out iKindOfSort)) iKindOfSort = 2;
+						bool iAscending = GetAttributeValue(xnode, "Ascending", "").ToUpper() == "TRUE";
+						bool iUseTemplateForTheFileName = GetAttributeValue(xnode, "UseTemplateForTheFileName", "").ToUpper() == "TRUE";
+						string iTemplateForTheFileName = GetAttributeValue(xnode, "TemplateForTheFileName", "");
+						bool iUseArchiveFolder = GetAttributeValue(xnode, "UseArchiveFolder", "").ToUpper() == "TRUE";
+						string iPathToArchiveFolder = GetAttributeValue(xnode, "PathToArchiveFolder", "");
+						bool iKeepSubfolderStructureForArchive = GetAttributeValue(xnode, "KeepSubfolderStructureForArchive", "").ToUpper() == "TRUE";
+						int iCounter = 1;
+						if (!int.TryParse(GetAttributeValue(xnode, "Counter", ""), out iCounter)) iCounter = 1;
+						int iMonitoringMethod = 0;
+						int.TryParse(GetAttributeValue(xnode, "MonitoringMethod", ""), out iMonitoringMethod);
+						int iDelaySeconds = 0;
+						int.TryParse(GetAttributeValue(xnode, "DelaySeconds", ""), out iDelaySeconds);
+						int iBlockSize = 1000;
+						if (!int.TryParse(GetAttributeValue(xnode, "BlockSize", ""), out iBlockSize)) iBlockSize = 1000;
+						bool iScanInterval = GetAttributeValue(xnode, "ScanInterval", "").ToUpper() == "TRUE";
+						int iTimeInterval = 0;
+						int.TryParse(GetAttributeValue(xnode, "TimeInterval", ""), out iTimeInterval);
+						DateTime iScanDate = DateTime.Now;
 						// A bad or missing ScanDate becomes the current time.
-						if (!DateTime.TryParse(GetAttributeValue(xnode, "ScanDate", ""), out sd)) sd = DateTime.Now;
-						string ns = GetAttributeValue(xnode, "NextScan", "");
-						bool d = GetAttributeValue(xnode, "IsDaily", "").ToUpper() == "TRUE";
-						bool w = GetAttributeValue(xnode, "IsWeekly", "").ToUpper() == "TRUE";
+						if (!DateTime.TryParse(GetAttributeValue(xnode, "ScanDate", ""), out iScanDate)) iScanDate = DateTime.Now;
+						string iNextScan = GetAttributeValue(xnode, "NextScan", "");
+						bool iIsDaily = GetAttributeValue(xnode, "IsDaily", "").ToUpper() == "TRUE";
+						bool iIsWeekly = GetAttributeValue(xnode, "IsWeekly", "").ToUpper() == "TRUE";
 						// Like ScanDate, these dates fall back to the current time when missing
 						// or invalid.
-						DateTime ctf = ToDateTime(GetAttributeValue(xnode, "CreatedFrom", ""),DateTime.Now); ;
-						bool ctff = GetAttributeValue(xnode, "SelectCreatedFrom", "").ToUpper() == "TRUE";
-					    DateTime ctt = ToDateTime(GetAttributeValue(xnode, "CreatedTo", ""), DateTime.Now);
-						bool cttf = GetAttributeValue(xnode, "SelectCreatedTo", "").ToUpper() == "TRUE";
-						DateTime mf = ToDateTime(GetAttributeValue(xnode, "ModifiedFrom", ""), DateTime.Now);
-						bool mff = GetAttributeValue(xnode, "SelectModifiedFrom", "").ToUpper() == "TRUE";
-						DateTime mt = ToDateTime(GetAttributeValue(xnode, "ModifiedTo", ""), DateTime.Now);
-						bool mtf = GetAttributeValue(xnode, "SelectModifiedTo", "").ToUpper() == "TRUE";
-						int ma = 0;
-						int.TryParse(GetAttributeValue(xnode, "MaxAttempts", ""), out ma);
-						int wt = 0;
-						int.TryParse(GetAttributeValue(xnode, "WaitingTime", ""), out wt);
+						DateTime iCreatedFrom = ToDateTime(GetAttributeValue(xnode, "CreatedFrom", ""),DateTime.Now);
+						bool iSelectCreatedFrom = GetAttributeValue(xnode, "SelectCreatedFrom", "").ToUpper() == "TRUE";
+					    DateTime iCreatedTo = ToDateTime(GetAttributeValue(xnode, "CreatedTo", ""), DateTime.Now);
+						bool iSelectCreatedTo = GetAttributeValue(xnode, "SelectCreatedTo", "").ToUpper() == "TRUE";
+						DateTime iModifiedFrom = ToDateTime(GetAttributeValue(xnode, "ModifiedFrom", ""), DateTime.Now);
+						bool iSelectModifiedFrom = GetAttributeValue(xnode, "SelectModifiedFrom", "").ToUpper() == "TRUE";
+						DateTime iModifiedTo = ToDateTime(GetAttributeValue(xnode, "ModifiedTo", ""), DateTime.Now);
+						bool iSelectModifiedTo = GetAttributeValue(xnode, "SelectModifiedTo", "").ToUpper() == "TRUE";
+						int iMaxAttempts = 0;
+						int.TryParse(GetAttributeValue(xnode, "MaxAttempts", ""), out iMaxAttempts);
+						int iWaitingTime = 0;
+						int.TryParse(GetAttributeValue(xnode, "WaitingTime", ""), out iWaitingTime);
 						
 
 						DataRow dr = dtJobs.NewRow();
-						dr["ID"] =  idd;
-						dr["CheckForScan"] =  cfs;
-						dr["JobName"] = jn;
-						dr["PathToInputFolder"] = iptf;
-						dr["KeepSubfolderStructure"] = iksf;
-						dr["DeleteFolderStructure"] = dfs;
-						dr["PathToOutputFolder"] = potf;
-						dr["PathToErrorsFolder"] = petf;
-						dr["ParseSubfolders"] = psf;
-						dr["UseFilter"] = uf;
-						dr["Filter"] = f;
-						dr["KindOfSort"] = ks;
-						dr["Ascending"] = a;
-						dr["UseTemplateForTheFileName"] = uttfn;
-						dr["TemplateForTheFileName"] = ttfn;
-						dr["Counter"] = c;
-						dr["UseArchiveFolder"] = uaf;
-						dr["PathToArchiveFolder"] = paf;
-						dr["KeepSubfolderStructureForArchive"] = ksfa;
-						dr["MonitoringMethod"] = mm;
-						dr["DelaySeconds"] = ds;
-						dr["BlockSize"] = bs;
-						dr["ScanInterval"] = si;
-						dr["TimeInterval"] = ti;
-						dr["ScanDate"] = sd;
-						dr["NextScan"] = ns;
-						dr["IsDaily"] = d;
-						dr["IsWeekly"] = w;
-						dr["CreatedFrom"] = ctf;
-						dr["SelectCreatedFrom"] = ctff;
-						dr["CreatedTo"] = ctt;
-						dr["SelectCreatedTo"] = cttf;
-						dr["ModifiedFrom"] = mf;
-						dr["SelectModifiedFrom"] = mff;
-						dr["ModifiedTo"] = mt;
-						dr["SelectModifiedTo"] = mtf;
-						dr["MaxAttempts"] = ma;
-						dr["WaitingTime"] = wt;
+						dr["ID"] =  iID;
+						dr["CheckForScan"] =  iCheckForScan;
+						dr["JobName"] = iJobName;
+						dr["PathToInputFolder"] = iPathToInputFolder;
+						dr["KeepSubfolderStructure"] = iKeepSubfolderStructure;
+						dr["DeleteFolderStructure"] = iDeleteFolderStructure;
+						dr["PathToOutputFolder"] = iPathToOutputFolder;
+						dr["PathToErrorsFolder"] = iPathToErrorsFolder;
+						dr["ParseSubfolders"] = iParseSubfolders;
+						dr["UseFilter"] = iUseFilter;
+						dr["Filter"] = iFilter;
+						dr["KindOfSort"] = iKindOfSort;
+						dr["Ascending"] = iAscending;
+						dr["UseTemplateForTheFileName"] = iUseTemplateForTheFileName;
+						dr["TemplateForTheFileName"] = iTemplateForTheFileName;
+						dr["Counter"] = iCounter;
+						dr["UseArchiveFolder"] = iUseArchiveFolder;
+						dr["PathToArchiveFolder"] = iPathToArchiveFolder;
+						dr["KeepSubfolderStructureForArchive"] = iKeepSubfolderStructureForArchive;
+						dr["MonitoringMethod"] = iMonitoringMethod;
+						dr["DelaySeconds"] = iDelaySeconds;
+						dr["BlockSize"] = iBlockSize;
+						dr["ScanInterval"] = iScanInterval;
+						dr["TimeInterval"] = iTimeInterval;
+						dr["ScanDate"] = iScanDate;
+						dr["NextScan"] = iNextScan;
+						dr["IsDaily"] = iIsDaily;
+						dr["IsWeekly"] = iIsWeekly;
+						dr["CreatedFrom"] = iCreatedFrom;
+						dr["SelectCreatedFrom"] = iSelectCreatedFrom;
+						dr["CreatedTo"] = iCreatedTo;
+						dr["SelectCreatedTo"] = iSelectCreatedTo;
+						dr["ModifiedFrom"] = iModifiedFrom;
+						dr["SelectModifiedFrom"] = iSelectModifiedFrom;
+						dr["ModifiedTo"] = iModifiedTo;
+						dr["SelectModifiedTo"] = iSelectModifiedTo;
+						dr["MaxAttempts"] = iMaxAttempts;
+						dr["WaitingTime"] = iWaitingTime;
 						dtJobs.Rows.Add(dr);
                     }
                }
@@ -424,8 +424,8 @@ namespace CopyJoe
             xDoc.AppendChild(groupElement);
 
             // Поиск и изменение атрибута
-            XmlNodeList employeeNodes = xDoc.GetElementsByTagName("job");
-            foreach (XmlNode node in employeeNodes)
+            XmlNodeList jobNodes = xDoc.GetElementsByTagName("job");
+            foreach (XmlNode node in jobNodes)
             {
                 if (node.Attributes[findName].Value == findValue)
                 {
