@@ -7,21 +7,19 @@ namespace CopyJoe
     class AddColumnsToDataGrid
     {
         /// <summary>
-        /// Builds a text column and appends it to the grid, so columns appear in call order. The
-        /// parameter named usBackColor goes to the cell ForeColor and usColor to the BackColor.
+        /// Builds a text column and appends it to the grid, so columns appear in call order.
         /// </summary>
-        public void Add_TextBox_Columns(DataGridView dataGridView1, int clW, string sName, string sHeadertext, Color usColor, Color usBackColor, bool tbVisible, bool tbReadObly, DataGridViewContentAlignment dgAli)
+        public void Add_TextBox_Columns(DataGridView dataGridView1, int clW, string sName, string sHeadertext, Color usBackColor, Color usForeColor, bool tbVisible, bool tbReadOnly, DataGridViewContentAlignment dgAli)
         {
             DataGridViewTextBoxColumn ResultColumn = new DataGridViewTextBoxColumn();
             ResultColumn.Name = sName;
             ResultColumn.HeaderText = sHeadertext;
             ResultColumn.DefaultCellStyle.Alignment = dgAli;
-            // The usBackColor argument becomes the text colour here, not the background.
-            ResultColumn.DefaultCellStyle.ForeColor = usBackColor;
+            ResultColumn.DefaultCellStyle.ForeColor = usForeColor;
             ResultColumn.Width = clW;
             ResultColumn.Visible = tbVisible;
-            ResultColumn.DefaultCellStyle.BackColor = usColor;
-            ResultColumn.ReadOnly = tbReadObly;
+            ResultColumn.DefaultCellStyle.BackColor = usBackColor;
+            ResultColumn.ReadOnly = tbReadOnly;
 
             dataGridView1.Columns.Add(ResultColumn);
         }
@@ -30,7 +28,7 @@ namespace CopyJoe
         /// Combo column whose items are the sName-independent field sNaim taken from each row; an
         /// empty datarows array gives a column with no choices.
         /// </summary>
-        public void Add_ComboBox_Columns(DataRow[] datarows, DataGridView dataGridView1, int clW, string sName, string sHeadertext, Color usColor, bool tf, string sNaim)
+        public void Add_ComboBox_Columns(DataRow[] datarows, DataGridView dataGridView1, int clW, string sName, string sHeadertext, Color usBackColor, bool tf, string sNaim)
         {
 
             DataGridViewComboBoxColumn ResultColumn = new DataGridViewComboBoxColumn();
@@ -38,7 +36,7 @@ namespace CopyJoe
             ResultColumn.HeaderText = sHeadertext;
             ResultColumn.Width = clW;
             ResultColumn.Visible = tf;
-            ResultColumn.DefaultCellStyle.BackColor = usColor;
+            ResultColumn.DefaultCellStyle.BackColor = usBackColor;
 
 
             foreach (DataRow dr in datarows)
@@ -52,16 +50,16 @@ namespace CopyJoe
         }
 
         /// <summary>
-        /// Check box column; usBackColor and dgAli are accepted but never applied.
+        /// Check box column; usForeColor and dgAli are accepted but never applied.
         /// </summary>
-        public void Add_CheckBox_Columns(DataGridView dataGridView1, int clW, string sName, string sHeadertext, Color usColor, Color usBackColor, bool tf, bool usReadonly, DataGridViewContentAlignment dgAli)
+        public void Add_CheckBox_Columns(DataGridView dataGridView1, int clW, string sName, string sHeadertext, Color usBackColor, Color usForeColor, bool tf, bool usReadonly, DataGridViewContentAlignment dgAli)
         {
             DataGridViewCheckBoxColumn ResultColumn = new DataGridViewCheckBoxColumn();
             ResultColumn.Name = sName;
             ResultColumn.HeaderText = sHeadertext;
             ResultColumn.Width = clW;
             ResultColumn.Visible = tf;
-            ResultColumn.DefaultCellStyle.BackColor = usColor;
+            ResultColumn.DefaultCellStyle.BackColor = usBackColor;
             ResultColumn.ReadOnly = usReadonly;
             dataGridView1.Columns.Add(ResultColumn);
         }

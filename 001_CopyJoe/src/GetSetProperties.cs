@@ -70,7 +70,7 @@ namespace CopyJoe
                 // A value that cannot be converted, such as "abc" for an int setting, is caught
                 // and recorded as Error with the message and source.
                 Properties.Settings.Default[nameProperty] = Convert.ChangeType(valueProperty, nameType);
-                PropportiesSave();
+                PropertiesSave();
             }
             catch (Exception ex)
             {
@@ -87,13 +87,13 @@ namespace CopyJoe
         }
         #endregion GetProperty
 
-        #region PropportiesSave
-        private void PropportiesSave()
+        #region PropertiesSave
+        private void PropertiesSave()
         {
             Properties.Settings.Default.Save();
         }
 
-        #endregion PropportiesSave
+        #endregion PropertiesSave
 
 
         #endregion Методы
