@@ -28,8 +28,8 @@ namespace CopyJoe
             {
                 // Defaults of a new job
                 numCounter.Value = 1;
-                numMaxAttempts.Value = 5;
-                numWaitingTime.Value = 10;
+                numMaxAttempts.Value = MainForm.constMaxAttempts;
+                numWaitingTime.Value = MainForm.constWaitingTime;
                 numBlockSize.Value = 1000;
                 cmbKindOfSort.SelectedIndex = 2;
                 cmbMonitoringMethod.SelectedIndex = 0;

@@ -38,15 +38,15 @@ namespace CopyJoe
 
         // Constants
         const string AppName = "CopyJoe";
-        const int constMaxAttempts = 5;
+        internal const int constMaxAttempts = 5;
         /// <summary>
-        /// This is the retry limit in DataTableToBindingSource. With a 500 ms pause per failure it
-        /// allows up to 11 attempts, about 5.5 seconds in all.
+        /// A new job's waiting time. It is also the retry limit in DataTableToBindingSource: with a
+        /// 500 ms pause per failure it allows up to 11 attempts, about 5.5 seconds in all.
         /// </summary>
-        const int constWaitingTime = 10;
+        internal const int constWaitingTime = 10;
 
         // Path of setting: C:\ProgramData\CopyJoe\CopyJoe.xml on Windows, the same file as the service's
-        static readonly string pathSettigs = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CopyJoe", "CopyJoe.xml");
+        static readonly string pathSettings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "CopyJoe", "CopyJoe.xml");
 
         // Store in memory
         public DataTable dtJobs = new DataTable("dtJobs");
@@ -551,9 +551,7 @@ namespace CopyJoe
                 {
                     // The delete works on a copy and then replaces dtJobs. The grid row is removed
                     // from the previous table below, and the grid is then bound to the new one.
-                    DataTable temp = dtJobs.Clone();
-
-                    temp = dtJobs.Copy();
+                    DataTable temp = dtJobs.Copy();
 
                     foreach (DataRow row in temp.Rows)
                     {
@@ -589,7 +587,7 @@ namespace CopyJoe
                 DictionarySetting["Lang"] = key.GetValue("DefaultLanguage", "").ToString();
                 DictionarySetting["IsUsingLog"] = key.GetValue("IsUsingLog", "true").ToString();
                 DictionarySetting["LogType"] = key.GetValue("LogType", "0").ToString();
-                DictionarySetting["LogFolder"] = key.GetValue("LogFolder", Path.GetDirectoryName(pathSettigs)).ToString();
+                DictionarySetting["LogFolder"] = key.GetValue("LogFolder", Path.GetDirectoryName(pathSettings)).ToString();
                 DictionarySetting["LogName"] = key.GetValue("LogName", "Log").ToString();
             }
 
@@ -597,7 +595,7 @@ namespace CopyJoe
             xml.dtJobs = dtJobs.Copy();
             xml.DictionarySettings = DictionarySetting;
             // This writes both the jobs and the settings dictionary to the settings file.
-            xml.WriteXml(pathSettigs);
+            xml.WriteXml(pathSettings);
         }
 
         /// <summary>
@@ -609,7 +607,7 @@ namespace CopyJoe
             // objects instead of filling them in place.
             XML xml = new XML();
             xml.dtJobs = dtJobs.Copy();
-            xml.ReadXml(pathSettigs);
+            xml.ReadXml(pathSettings);
             DictionarySetting = xml.DictionarySettings;
             dtJobs = xml.dtJobs.Copy();
         }
@@ -674,7 +672,7 @@ namespace CopyJoe
 
             // Edit, Copy, Rename and Delete need a selected job, so they are enabled only when the
             // grid has at least one row.
-            bool enabled = count > 0 ? true : false;
+            bool enabled = count > 0;
             btnEdit.Enabled = enabled;
             btnCopy.Enabled = enabled;
             btnRename.Enabled = enabled;
@@ -739,10 +737,10 @@ namespace CopyJoe
 
                 // Writing runs on a thread with the invariant culture, matching the culture
                 // ReadXML uses to parse.
-                Thread reading = new Thread(WriteToXML);
-                reading.CurrentCulture = CultureInfo.InvariantCulture;
-                reading.CurrentUICulture = CultureInfo.InvariantCulture;
-                reading.Start();
+                Thread writing = new Thread(WriteToXML);
+                writing.CurrentCulture = CultureInfo.InvariantCulture;
+                writing.CurrentUICulture = CultureInfo.InvariantCulture;
+                writing.Start();
             }
         }
 
@@ -984,12 +982,12 @@ namespace CopyJoe
         // Set the DataSource property of a BindingSource to a DataTable
         private void DataTableToBindingSource(ref BindingSource BS, ref DataTable DT)
         {
-            int FC = 0;
+            int failedAttempts = 0;
             while (true)
             {
                 // Failures are retried every 500 ms. After constWaitingTime + 1 failures the
                 // method gives up silently.
-                if (FC > constWaitingTime)
+                if (failedAttempts > constWaitingTime)
                 {
                     break;
                 }
@@ -1000,7 +998,7 @@ namespace CopyJoe
                 }
                 catch
                 {
-                    FC += 1; Thread.Sleep(500);
+                    failedAttempts += 1; Thread.Sleep(500);
                 }
             }
         }
@@ -1083,7 +1081,7 @@ namespace CopyJoe
             xml.dtJobs = dtJobs.Copy();
             // The jobs are saved before the threads start. Only the Success result code lets the
             // start go ahead.
-            xml.WriteXml(pathSettigs);
+            xml.WriteXml(pathSettings);
             if (xml.ResultCode != XML.enumResultCode.Success)
             {
                 MessageBoxEx.Show(this,
@@ -1102,7 +1100,7 @@ namespace CopyJoe
                 // compared as lower-case "true".
                 if (DictionarySetting.ContainsKey("IsUsingLog"))
                 {
-                    if (DictionarySetting["IsUsingLog"].ToString().ToLower() == "true")
+                    if (DictionarySetting["IsUsingLog"].ToLower() == "true")
                     {
                         Jobs.IsUsingLog = true;
 
@@ -1236,13 +1234,13 @@ namespace CopyJoe
             // back from there.
             foreach (KeyValuePair<string, int> keyValue in Jobs.counters)
             {
-                xml.UpdateAttributeValue("JobName", keyValue.Key, "Counter", keyValue.Value.ToString(), pathSettigs);
+                xml.UpdateAttributeValue("JobName", keyValue.Key, "Counter", keyValue.Value.ToString(), pathSettings);
             }
 
             // Every job's NextScan is set to "Missing" and its PreviousScan is emptied in the
             // file. UpdateInformationNextScan maps "Missing" to localized text.
-            xml.SetAttributeGroup("NextScan", "Missing", pathSettigs);
-            xml.SetAttributeGroup("PreviousScan", "", pathSettigs);
+            xml.SetAttributeGroup("NextScan", "Missing", pathSettings);
+            xml.SetAttributeGroup("PreviousScan", "", pathSettings);
             UpdateInformationNextScan();
 
             button_Stop.Enabled = false;
@@ -1270,7 +1268,7 @@ namespace CopyJoe
 
             // The rebind runs on a pool task, so the retry pauses in DataTableToBindingSource do
             // not block this thread.
-            var noWaitingForTheResultTask = Task.Factory.StartNew(() =>
+            Task.Factory.StartNew(() =>
                 DataTableToBindingSource(ref BindingSource_Folders, ref dtJobs)
             );
         }
@@ -1313,16 +1311,16 @@ namespace CopyJoe
                 // This polls every 500 ms and leaves once none of the started threads is alive.
                 while (true)
                 {
-                    bool isAnyThreadAlive = true;
+                    bool finished = true;
                     for (int i = 0; i < n; i++)
                     {
                         if(tArray[i].IsAlive)
                         {
-                            isAnyThreadAlive = false;
+                            finished = false;
                             break;
                         }
                     }
-                    if (isAnyThreadAlive)
+                    if (finished)
                     {
                         break;
                     }
@@ -1487,10 +1485,10 @@ namespace CopyJoe
 
                         DateTime prevTime = currentTime;
 
-                        // res is true when PreviousScan is empty or unparsable. Such a job counts
-                        // as due at once, and prevTime becomes now.
-                        bool res = !DateTime.TryParse(row["PreviousScan"].ToString(), out prevTime);
-                        if (res)
+                        // noPreviousScan is true when PreviousScan is empty or unparsable. Such a
+                        // job counts as due at once, and prevTime becomes now.
+                        bool noPreviousScan = !DateTime.TryParse(row["PreviousScan"].ToString(), out prevTime);
+                        if (noPreviousScan)
                         {
                             prevTime = currentTime;
                         }
@@ -1505,7 +1503,7 @@ namespace CopyJoe
                             // due at or after 10:15.
                             DateTime NextTime = prevTime.AddMinutes(MinutesFromForm);
 
-                            if ((NextTime - currentTime).TotalMinutes <= 0 || res)
+                            if ((NextTime - currentTime).TotalMinutes <= 0 || noPreviousScan)
                             {
                                 // PreviousScan becomes now and NextScan is recorded as prevTime
                                 // plus the interval, in dd.MM.yyyy HH:mm.
@@ -1529,7 +1527,7 @@ namespace CopyJoe
                             bool parseDate = DateTime.TryParse(row["ScanDate"].ToString(), out dScanDate);
                             // A job whose PreviousScan already lies in this minute is not run again
                             // in it.
-                            if (parseDate && (res || prevTime.ToString("dd.MM.yyyy HH:mm") != currentTime.ToString("dd.MM.yyyy HH:mm")))
+                            if (parseDate && (noPreviousScan || prevTime.ToString("dd.MM.yyyy HH:mm") != currentTime.ToString("dd.MM.yyyy HH:mm")))
                             {
                                 // A one-time job matches only when date, hour and minute equal
                                 // now; its next scan is then "Never".
@@ -1569,8 +1567,8 @@ namespace CopyJoe
                         Jobs.CreateJobs(dt);
 
                         // Garbage collection
-                        Thread GC = new Thread(GCFolder);
-                        GC.Start();
+                        Thread GCFolderThread = new Thread(GCFolder);
+                        GCFolderThread.Start();
                     }
                 }
             }
@@ -1587,7 +1585,7 @@ namespace CopyJoe
             {
                 XML xml = new XML();
                 xml.dtJobs = dtJobs.Copy();
-                xml.ReadXml(pathSettigs);
+                xml.ReadXml(pathSettings);
                 DataTable dt = xml.dtJobs;
 
                 // The lock keeps this merge from interleaving with the monitoring threads' own
@@ -1674,11 +1672,11 @@ namespace CopyJoe
                 if (focusControl != null)
                 {
                     // To check weather the focused control have Parent.Parent
-                    if (focusControl.Name.ToString().Length == 0)
-                        return focusControl.Parent.Parent.Name.ToString();
+                    if (focusControl.Name.Length == 0)
+                        return focusControl.Parent.Parent.Name;
 
                     //return Parent name
-                    return focusControl.Name.ToString();
+                    return focusControl.Name;
                 }
                 return "";
             }
