@@ -366,7 +366,7 @@ namespace CopyJoe
 			dtJobs.Rows.Clear();
 			foreach (System.Xml.XmlElement job in xDoc.DocumentElement)
 			{
-				if (job.Name.ToString() == "job")
+				if (job.Name == "job")
 				{
 					int iID = 0;
 					// A missing or bad ID becomes 0.

@@ -100,7 +100,7 @@ namespace CopyJoe
             // its own default.
             if (DictionarySetting.ContainsKey("IsUsingLog"))
             {
-                if (DictionarySetting["IsUsingLog"].ToString().ToLower() == "true")
+                if (DictionarySetting["IsUsingLog"].ToLower() == "true")
                 {
                     Jobs.IsUsingLog = true;
                     // IsUsingLog can be set to true without a log path when LogFolder or LogName
@@ -304,9 +304,9 @@ namespace CopyJoe
                             int interval = Convert.ToInt32(dr["TimeInterval"].ToString());
                             DateTime time = PreviousTime.AddMinutes(interval);
 
-                            double x = (time - TimeNow).TotalSeconds;
+                            double secondsToScan = (time - TimeNow).TotalSeconds;
 
-                            if (x <= 0 || !IsDateTime)
+                            if (secondsToScan <= 0 || !IsDateTime)
                             {
                                 UpdateRowFromDataTable(TimeNow, time.ToString("dd.MM.yyyy HH:mm"), dr["ID"].ToString());
                             }
@@ -318,8 +318,8 @@ namespace CopyJoe
                         else if (!ToBool(dr["ScanInterval"].ToString()))
                         {
                             DateTime ScanDate = DateTime.Now;
-                            bool b = DateTime.TryParse(dr["ScanDate"].ToString(), out ScanDate);
-                            if (b && (!IsDateTime || PreviousTime.ToString("dd.MM.yyyy HH:mm") != TimeNow.ToString("dd.MM.yyyy HH:mm")))
+                            bool parseDate = DateTime.TryParse(dr["ScanDate"].ToString(), out ScanDate);
+                            if (parseDate && (!IsDateTime || PreviousTime.ToString("dd.MM.yyyy HH:mm") != TimeNow.ToString("dd.MM.yyyy HH:mm")))
                             {
                                 string ScanDate_ = ScanDate.ToString("dd.MM.yyyy HH:mm");
 
@@ -430,17 +430,17 @@ namespace CopyJoe
                 // is set.
                 while (true)
                 {
-                    bool b = true;
+                    bool finished = true;
                     for (int i = 0; i < numFolders; i++)
                     {
                             if (thread[i].IsAlive)
                             {
-                                b = false;
+                                finished = false;
                                 break;
                             }
                         
                     }
-                    if (b)
+                    if (finished)
                     {
                         break;
                     }
