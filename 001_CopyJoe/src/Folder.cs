@@ -91,13 +91,13 @@ namespace CopyJoe
         {
             lock (queue)
             {
-                QueueFile fileInfo = new QueueFile(filePath);
-                if (!queue.Contains(fileInfo))
+                QueueFile file = new QueueFile(filePath);
+                if (!queue.Contains(file))
                 {
                     // The delay is keyed by the exact path string, while duplicates are checked
                     // case-insensitively.
                     filesDelay[filePath] = DateTime.Now;
-                    queue.Add(fileInfo);
+                    queue.Add(file);
                     return true;
                 }
 
